@@ -8,6 +8,7 @@ using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using LANRETO;
 
 namespace LANRETOUpdate
 {
@@ -300,7 +301,7 @@ namespace LANRETOUpdate
                                     }
                                     streamWriter.Write(data, 0, size);
                                     tmpCurrentSize = size + tmpCurrentSize;
-                                    tmpEntry = (int)Math.Round(Math.Round((float)tmpCurrentSize / (float)s.Length, 2) * 100, 0);
+                                    tmpEntry = (int)Math.Round(Math.Round((float)tmpCurrentSize / (float)theEntry.Size, 2) * 100, 0);
                                 }
                                 streamWriter.Close();
                             }
