@@ -9,7 +9,6 @@ using LANRETO.Properties;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using System.Runtime.Remoting.Messaging;
-using DevComponents.Editors;
 using System.Data.SQLite;
 
 namespace LANRETO
@@ -1018,7 +1017,7 @@ namespace LANRETO
                 emptyLayer.Message = "暂无书签";
                 emptyLayer.resetPosition(0, 0, tabControlPanel1.Width, tabControlPanel1.Height);
                 emptyLayer.SourceType = 2;
-                emptyLayer.frmSource = (object)this;
+                emptyLayer.frmSource = this;
                 emptyLayer.ShowLayer();
             }
             if (tabItem2.IsSelected)
@@ -1029,7 +1028,7 @@ namespace LANRETO
                 emptyLayer.Message = "暂无收藏";
                 emptyLayer.resetPosition(0, 0, tabControlPanel2.Width, tabControlPanel2.Height);
                 emptyLayer.SourceType = 2;
-                emptyLayer.frmSource = (object)this;
+                emptyLayer.frmSource = this;
                 emptyLayer.ShowLayer();
             }
         }
