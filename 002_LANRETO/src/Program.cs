@@ -95,6 +95,9 @@ namespace LANRETO
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            //界面线程异常和未处理异常统一弹框
+            Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(MainUIThreadExceptionHandler);
+            AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(MainUIUnhandledExceptionHandler);
             FormStart start = new FormStart();
             // The splash dialog runs modally before any message loop, and whether it returns OK
             // becomes the flag passed to FormMain.

@@ -121,16 +121,16 @@ namespace LANRETO.Custom
         }
         private void btn_retry_Click(object sender, EventArgs e)
         {
-            // frmSource must be a FormBookStore, or the call throws NullReferenceException. Any
+            // frmSource must be a FrmBookStore, or the call throws NullReferenceException. Any
             // SourceType other than 1, 2 or 3 does nothing.
             switch (SourceType)
             {
                 //获取分类
-                case 1: (frmSource as FormBookStore).loadTreeData(); break;
+                case 1: (frmSource as FrmBookStore).loadTreeData(); break;
                 //搜索
-                case 2: (frmSource as FormBookStore).loadDataSearch((frmSource as FormBookStore).isSearchCate); break;
+                case 2: (frmSource as FrmBookStore).loadDataSearch((frmSource as FrmBookStore).isSearchCate); break;
                 //加载数据
-                case 3: (frmSource as FormBookStore).loadData(0); break;
+                case 3: (frmSource as FrmBookStore).loadData(0); break;
             }
         }
         protected override void Dispose(bool disposing)
