@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
 using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
 using System.IO;
 using System.Net;
 using System.Threading;
@@ -69,6 +73,27 @@ namespace LANRETO.Tests
         }
 
         /// <summary>
+        /// 收藏列表中按钮"下载"之后的下载: 与 FormBookMark.clickDownloadBtn 一样写入下载列表并排入下载队列
+        /// </summary>
+        public void queueDownload(int bookId, int typeId)
+        {
+            SQLiteDBHelper.ExecuteNonQuery("insert into downloadlist (catalogid,version,updatedate,state,name,bookid,typeid,ccatalogid,size,createdate) values (37,'2018版',@now,0,@name,@bookid,@typeid,1,'1M',@now)",
+                new SQLiteParameter[] { new SQLiteParameter("@now", DateTime.Now), new SQLiteParameter("@name", "书" + bookId), new SQLiteParameter("@bookid", bookId), new SQLiteParameter("@typeid", typeId) });
+            Global.downloadTable.Rows.Add(SQLiteDBHelper.ExecuteDataTable("select * from downloadlist where bookid=" + bookId, null).Rows[0].ItemArray);
+            Global.queuePool.AddThreadQueue(bookId);
+        }
+
+        /// <summary>
+        /// 下载一本书直到完成(书籍进入本地书籍表)
+        /// </summary>
+        public void downloadBook(int bookId, int typeId)
+        {
+            if (UtilsData.findDataRow(bookId, Global.nativeBookTable) != null) return;
+            queueDownload(bookId, typeId);
+            waitFor(() => UtilsData.findDataRow(bookId, Global.nativeBookTable) != null, "书籍 " + bookId + " 下载完成");
+        }
+
+        /// <summary>
         /// 等待条件成立, 超时则失败
         /// </summary>
         public static void waitFor(Func<bool> condition, string what, int seconds = 30)
@@ -99,6 +124,45 @@ namespace LANRETO.Tests
     {
         private static Control marshal;
 
+        /// <summary>
+        /// 程序弹出的消息框文字; 消息框由 answer 给出的按钮关闭
+        /// </summary>
+        public static readonly List<string> messages = new List<string>();
+        public static Func<string, DialogResult> answer = text => DialogResult.OK;
+        private static readonly HashSet<Form> answered = new HashSet<Form>();
+
+        private static void answerMessageBoxes(object sender, EventArgs e)
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (form.GetType().Name != "MessageBoxForm" || answered.Contains(form)) continue;
+                answered.Add(form);
+                string text = (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                lock (messages) messages.Add(text);
+                DialogResult result = answer(text);
+                form.BeginInvoke(new Action(() => form.DialogResult = result));
+            }
+        }
+
+        /// <summary>
+        /// 等待一条含 part 的消息框, 返回其文字
+        /// </summary>
+        public static string waitMessage(string part)
+        {
+            string found = null;
+            AppFixture.waitFor(() => { lock (messages) found = messages.FirstOrDefault(m => m.Contains(part)); return found != null; }, "消息框: " + part);
+            lock (messages) messages.Remove(found);
+            return found;
+        }
+
+        /// <summary>
+        /// 在界面线程上排入操作, 不等它结束(用于打开模态对话框)
+        /// </summary>
+        public static void Post(Action action)
+        {
+            Invoke(() => { marshal.BeginInvoke(action); });
+        }
+
         public static T Invoke<T>(Func<T> func)
         {
             if (marshal == null)
@@ -109,6 +173,10 @@ namespace LANRETO.Tests
                     marshal = new Control();
                     marshal.CreateControl();
                     IntPtr handle = marshal.Handle;
+                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                    timer.Interval = 200;
+                    timer.Tick += answerMessageBoxes;
+                    timer.Start();
                     ready.Set();
                     Application.Run();
                 });
