@@ -331,15 +331,17 @@ namespace LANRETO
                     }
                     // For PDFs, last_breifId holds a byte count rather than an entry id. A
                     // positive value asks the server for the bytes from that offset onward, so the
-                    // bytes already on disk are not fetched again.
-                    if (last_breifId > 0)
+                    // bytes already on disk are not fetched again. An offset equal to the file
+                    // length (paused after the last bytes) is not asked for: the server refuses it.
+                    if (last_breifId > 0 && last_breifId != fileLength)
                     {
                         downloadpdfHWR2.AddRange(last_breifId);//从上次下载的位置继续下载
                     }
                     else
                     {
                         // With no resume offset, a leftover partial file would have new bytes
-                        // appended to stale ones, so it is removed first.
+                        // appended to stale ones, so it is removed first and counting starts at 0.
+                        last_breifId = 0;
                         if (File.Exists(innerPath + "/BookFile/book_" + threadName + "/book.mct"))
                         {
                             File.Delete(innerPath + "/BookFile/book_" + threadName + "/book.mct");

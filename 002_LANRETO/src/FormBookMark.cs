@@ -656,6 +656,7 @@ namespace LANRETO
                     int result = SQLiteDBHelper.ExecuteNonQuery(sql, null);
                     if (result > 0)
                     {
+                        UtilsData.removeDataRow(dgv_collect.Rows[e.RowIndex].Cells[8].Value, Global.collectTable);
                         loadCollectDataAsync();
                         dgv_collect.Columns[0].Visible = false;
                         chk2.Visible = false;
@@ -910,14 +911,16 @@ namespace LANRETO
         //收藏表格删除
         private void btn_delCollect_Click(object sender, EventArgs e)
         {
-            // Collects sids from column 7 of checked rows.
+            // Collects sids from column 7 of checked rows, and their bookids from column 8.
             List<string> senderList = new List<string>();
+            List<string> bookIdList = new List<string>();
             for (int i = 0; i < dgv_collect.Rows.Count; i++)
             {
                 DataGridViewCheckBoxCell cell = dgv_collect.Rows[i].Cells[0] as DataGridViewCheckBoxCell;
                 if ((bool)cell.Value)
                 {
                     senderList.Add(dgv_collect.Rows[i].Cells[7].Value.ToString());
+                    bookIdList.Add(dgv_collect.Rows[i].Cells[8].Value.ToString());
                 }
 
             }
@@ -937,7 +940,7 @@ namespace LANRETO
                         SQLiteDBHelper.ExecuteNonQuery(sql, new SQLiteParameter[] { new SQLiteParameter("@sid", senderList[i]) });
                         // Also removes the row from the in-memory favourites table so that
                         // clickDownloadBtn no longer finds it.
-                        UtilsData.removeDataRow(senderList[i], Global.collectTable);
+                        UtilsData.removeDataRow(bookIdList[i], Global.collectTable);
 
                     }
                     loadCollectDataAsync();
