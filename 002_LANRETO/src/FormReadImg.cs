@@ -438,7 +438,9 @@ namespace LANRETO
         private void FormImg_Shown(object sender, EventArgs e)
         {
             initTree();
-            setBookMarkButton();
+            //书籍文件缺失时 initTree 已关闭窗口,树中没有选中的章节
+            if (this.cata_tree.SelectedNode != null)
+                setBookMarkButton();
         }
 
         /// <summary>
