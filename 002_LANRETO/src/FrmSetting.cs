@@ -298,8 +298,8 @@ namespace LANRETO
             UtilsData.updateConfig();
 
             // Rows with state 2 are treated as running downloads, going by the message below.
-            string sql = "select count(*) from downloadlist where state=2";
-            var res = Utils.StrToInt(SQLiteDBHelper.ExecuteScalar(sql, null));
+            // 下载中的状态2只写在内存的下载列表里(数据库中的行下载时仍为0或1)
+            var res = Global.downloadTable.Select("state=2").Length;
           
 
             // The proxy settings are already saved by this point. Only the directory change is
@@ -313,6 +313,8 @@ namespace LANRETO
                 var tpath = this.dSkinTextBox6.Text;
                 try
                 {
+                    // 未设置存储目录时书籍在程序目录下(同下载线程)
+                    if (string.IsNullOrEmpty(Global.configModel.file_path)) Global.configModel.file_path = Global.applicationPath;
                     // Moving only happens when a new path was picked, it differs from the saved
                     // one, and the old BookFile folder exists. The comparison is ordinal, and a
                     // path picked in the dialog is lowercased.
