@@ -10,6 +10,9 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
+// 测试依次执行: 与界面同时启动子进程时, Mono 的 libgdiplus 偶尔在测量文字时崩溃
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace LANRETO.Tests
 {
     /// <summary>
@@ -170,6 +173,9 @@ namespace LANRETO.Tests
                 ManualResetEvent ready = new ManualResetEvent(false);
                 Thread thread = new Thread(() =>
                 {
+                    //界面线程的异常如同程序中一样交给 Program 的处理方法(弹出消息框)
+                    Application.ThreadException += (System.Threading.ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(System.Threading.ThreadExceptionEventHandler),
+                        typeof(FormMain).Assembly.GetType("LANRETO.Program").GetMethod("MainUIThreadExceptionHandler"));
                     marshal = new Control();
                     marshal.CreateControl();
                     IntPtr handle = marshal.Handle;

@@ -74,12 +74,12 @@ namespace LANRETO.Tests
             UtilsData.removeDataRow(1008, Global.collectTable);
             UiThread.Invoke(() => tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => "119".Equals(n.Tag)));
             AppFixture.waitFor(() => column(grid, 6).SequenceEqual(new[] { "1008" }) && column(grid, 5)[0] == "收藏", "分类的书籍");
-            get<Control>(store, "txt_search").Text = "规范";
+            UiThread.Invoke(() => get<Control>(store, "txt_search").Text = "规范");
             UiThread.Invoke(() => store.loadDataSearch(false));
             AppFixture.waitFor(() => column(grid, 6).OrderBy(s => s).SequenceEqual(new[] { "1001", "1002", "1004", "1008" }), "全部搜索");
             UiThread.Invoke(() => store.loadDataSearch(true));
             AppFixture.waitFor(() => column(grid, 6).Length == 1, "分类中搜索");
-            get<Control>(store, "txt_search").Text = " ";
+            UiThread.Invoke(() => get<Control>(store, "txt_search").Text = " ");
             UiThread.Invoke(() => store.loadDataSearch(true));
             UiThread.waitMessage("请输入搜索关键字");
 
