@@ -133,7 +133,7 @@ namespace LANRETO
         }
 
         /// <summary>
-        /// 用户中心: 显示登录保存的账号信息, 可退出登录
+        /// 用户中心: 显示登录保存的账号信息
         /// </summary>
         public void showUserCenter(object param)
         {
@@ -148,33 +148,18 @@ namespace LANRETO
             }
             Form frmUser = new Form();
             Label lbl_info = new Label();
-            Button btn_logout = new Button();
             Button btn_close = new Button();
             lbl_info.Font = new Font("微软雅黑", 10F, FontStyle.Regular, GraphicsUnit.Point, 134);
             lbl_info.Location = new Point(30, 20);
             lbl_info.Size = new Size(280, 150);
             lbl_info.Text = "用户名: " + Global.configModel.logname + "\r\n\r\n会员类型: " + typeName
                 + "\r\n\r\n到期时间: " + Global.configModel.outofdate + "\r\n\r\n下载数量: " + Global.configModel.itemcount;
-            btn_logout.Location = new Point(70, 180);
-            btn_logout.Size = new Size(90, 28);
-            btn_logout.Text = "退出登录";
-            btn_logout.Click += (s, ev) =>
-            {
-                //清除登录信息并保存
-                Global.configModel.logpwd = "";
-                Global.configModel.typeid = 0;
-                Global.isLogin = false;
-                UtilsData.updateConfig();
-                SetLoginInfo();
-                frmUser.Close();
-            };
-            btn_close.Location = new Point(180, 180);
+            btn_close.Location = new Point(125, 180);
             btn_close.Size = new Size(90, 28);
             btn_close.Text = "关闭";
             btn_close.Click += (s, ev) => frmUser.Close();
             frmUser.ClientSize = new Size(340, 230);
             frmUser.Controls.Add(lbl_info);
-            frmUser.Controls.Add(btn_logout);
             frmUser.Controls.Add(btn_close);
             frmUser.FormBorderStyle = FormBorderStyle.FixedDialog;
             frmUser.MaximizeBox = false;
