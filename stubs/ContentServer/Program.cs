@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Xml.Linq;
@@ -22,7 +23,6 @@ namespace ContentServer
         static XElement books;              // books.xml
         static List<string[]> catalog;      // id, 上级id, 名称
         static readonly object usersLock = new object();
-        static readonly Dictionary<string, string> tokens = new Dictionary<string, string>();  // token → 用户名
         static readonly Dictionary<string, string> tickets = new Dictionary<string, string>(); // 扫码票据 → 确认的用户名（未确认为 ""）
 
         static int Main(string[] args)
@@ -72,8 +72,11 @@ namespace ContentServer
                 }
                 else if (path == "/" && arg(query, "act") == "forgot")
                 {
-                    sendText(context, 200, "text/html", "<html><head><meta charset=\"utf-8\"><title>找回密码</title></head>"
-                        + "<body><h3>找回密码</h3><p>这是本地内容服务器替身，不提供找回密码，请联系管理员重置。</p></body></html>");
+                    sendPage(context, "找回密码", "这是本地内容服务器替身，不提供找回密码，请联系管理员重置。");
+                }
+                else if (path == "/" && arg(query, "act") == "upgrade")
+                {
+                    sendPage(context, "会员升级", "这是本地内容服务器替身，不出售会员。");
                 }
                 else if (path == "/")
                 {
@@ -144,8 +147,7 @@ namespace ContentServer
                         string[] user = findUser(name);
                         if (user == null || !string.Equals(user[1], arg(query, "logpwd"), StringComparison.OrdinalIgnoreCase))
                             return error("用户名或密码错误");
-                        string token = Guid.NewGuid().ToString("N");
-                        lock (tokens) tokens[token] = name;
+                        string token = tokenOf(user);
                         // 替身不出售会员：人人都是普通会员（vipmode 0），没有到期日
                         return new XElement("root", new XElement("userstatus", new XAttribute("token", token),
                             new XAttribute("vipmode", 0), new XAttribute("outofdate", ""), new XAttribute("itemcount", 0)));
@@ -231,18 +233,25 @@ namespace ContentServer
         /// </summary>
         static XElement downloadCheck(Dictionary<string, string> query, XElement book)
         {
-            string name;
-            lock (tokens) tokens.TryGetValue(arg(query, "token"), out name);
-            if (name == null || name != arg(query, "logname")) return error("登录已失效,请重新登录");
+            string[] user = findUser(arg(query, "logname"));
+            if (user == null || tokenOf(user) != arg(query, "token")) return error("登录已失效,请重新登录");
             if (book == null) return error("书籍不存在");
             if ((string)book.Attribute("vip") == "1") return error("会员权限不足");
             return null;
         }
 
+        /// <summary>
+        /// 用户的 token：由用户名和密码MD5算出，服务器重启后仍然有效，改了密码即失效。
+        /// </summary>
+        static string tokenOf(string[] user)
+        {
+            using (MD5 md5 = MD5.Create())
+                return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(user[0] + "\t" + user[1].ToLowerInvariant()))).Replace("-", "").ToLowerInvariant();
+        }
+
         static XElement register(string name, string md5)
         {
             if (name == "" || md5 == "") return error("用户名或密码不能为空");
-            if (name.Any(char.IsControl)) return error("用户名不合法");
             lock (usersLock)
             {
                 if (findUser(name) != null) return error("用户名已存在");
@@ -321,6 +330,12 @@ namespace ContentServer
             return new XElement("root", new XElement("error", new XAttribute("result", text)));
         }
 
+        static void sendPage(HttpListenerContext context, string title, string text)
+        {
+            sendText(context, 200, "text/html", "<html><head><meta charset=\"utf-8\"><title>" + title + "</title></head>"
+                + "<body><h3>" + title + "</h3><p>" + text + "</p></body></html>");
+        }
+
         static void sendText(HttpListenerContext context, int status, string contentType, string body)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(body);
@@ -331,7 +346,7 @@ namespace ContentServer
         }
 
         /// <summary>
-        /// data 文件夹中的文件。支持 Range: bytes=N- / N-M / -N（206 + Content-Range），无 Range 时 200 + 全长。
+        /// data 文件夹中的文件。Range: bytes=N- 时 206 + Content-Range，否则 200 + 全长。
         /// </summary>
         static void sendFile(HttpListenerContext context, string path)
         {
@@ -346,27 +361,10 @@ namespace ContentServer
             {
                 long length = stream.Length, start = 0, end = length - 1;
                 string range = context.Request.Headers["Range"];
-                if (range != null && range.StartsWith("bytes="))
+                if (range != null && range.StartsWith("bytes=") && range.EndsWith("-") && long.TryParse(range.Substring(6, range.Length - 7), out start))
                 {
-                    string[] parts = range.Substring(6).Split(',')[0].Split('-');
-                    long a, b;
-                    bool hasStart = long.TryParse(parts[0], out a);
-                    bool hasEnd = long.TryParse(parts.Length > 1 ? parts[1] : "", out b);
-                    if (hasStart || hasEnd)
-                    {
-                        // bytes=N- / N-M；bytes=-N 为最后 N 个字节
-                        start = hasStart ? a : Math.Max(length - b, 0);
-                        end = hasStart && hasEnd ? Math.Min(b, length - 1) : length - 1;
-                        if (start >= length || start > end)
-                        {
-                            response.StatusCode = 416;
-                            response.AddHeader("Content-Range", "bytes */" + length);
-                            response.ContentLength64 = 0;
-                            return;
-                        }
-                        response.StatusCode = 206;
-                        response.AddHeader("Content-Range", "bytes " + start + "-" + end + "/" + length);
-                    }
+                    response.StatusCode = 206;
+                    response.AddHeader("Content-Range", "bytes " + start + "-" + end + "/" + length);
                 }
                 response.AddHeader("Accept-Ranges", "bytes");
                 response.ContentType = contentType(file);

@@ -2,7 +2,7 @@
 namespace DSkin.Common
 {
     /// <summary>
-    /// 通用集合；树节点集合由它派生，增删时同步到真正的 TreeNodeCollection
+    /// 通用集合；树节点集合由它派生，加入时同步到真正的 TreeNodeCollection
     /// </summary>
     public class Collection<T> : System.Collections.ObjectModel.Collection<T>
     {

@@ -79,24 +79,5 @@ namespace DSkin.Controls
             this.treeNodes.Insert(index, item);
             base.InsertItem(index, item);
         }
-
-        protected override void RemoveItem(int index)
-        {
-            this.treeNodes.Remove(this[index]);
-            base.RemoveItem(index);
-        }
-
-        protected override void SetItem(int index, DSkinTreeViewNode item)
-        {
-            this.treeNodes.Remove(this[index]);
-            this.treeNodes.Insert(index, item);
-            base.SetItem(index, item);
-        }
-
-        protected override void ClearItems()
-        {
-            this.treeNodes.Clear();
-            base.ClearItems();
-        }
     }
 }
