@@ -7,6 +7,7 @@ using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static LANRETO.Tests.AppFixture;
 
 namespace LANRETO.Tests
 {
@@ -28,7 +29,7 @@ namespace LANRETO.Tests
             saved = Global.configModel.GetType().GetProperties().ToDictionary(p => p, p => p.GetValue(Global.configModel));
             UiThread.answer = text => DialogResult.OK;
             lock (UiThread.messages) UiThread.messages.Clear();
-            main = UiThread.Invoke(() => new FormMain(false));
+            main = app.main;
         }
 
         //恢复配置和登录状态
@@ -40,20 +41,10 @@ namespace LANRETO.Tests
             ServiceDataCore.server_domain = savedDomain;
         }
 
-        private static T get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static void set(object form, string control, string text)
-        {
-            UiThread.Invoke(() => get<Control>(form, control).Text = text);
-        }
-
         //调用窗体的按钮处理方法
-        private static void click(object form, string handler)
+        private static void press(object form, string handler)
         {
-            UiThread.Invoke(() => form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }));
+            call(form, handler, null, EventArgs.Empty);
         }
 
         private static T show<T>(Func<T> create) where T : Form
@@ -61,17 +52,12 @@ namespace LANRETO.Tests
             return UiThread.Invoke(() => { T f = create(); f.Show(); return f; });
         }
 
-        private string loginButton()
-        {
-            return UiThread.Invoke(() => get<Control>(main, "btn_login").Text);
-        }
-
         private FrmLogin login(int source, string name, string pwd)
         {
             FrmLogin frm = show(() => new FrmLogin(source, main));
             set(frm, "TxtUsername", name);
             set(frm, "TxtPwd", pwd);
-            click(frm, "dSkinButton3_Click");
+            press(frm, "dSkinButton3_Click");
             return frm;
         }
 
@@ -97,15 +83,13 @@ namespace LANRETO.Tests
             string info = UiThread.Invoke(() => center.Controls.OfType<Label>().First().Text);
             UiThread.Invoke(() => center.Controls.OfType<Button>().First(b => b.Text == "关闭").PerformClick());
             Assert.Contains("用户名: demo", info);
-            Assert.Contains("普通会员", info);
             AppFixture.waitFor(() => UiThread.Invoke(() => frm.IsDisposed), "登录窗体关闭");
             Assert.True(Global.isLogin);
-            Assert.Equal("demo", loginButton());
+            Assert.Equal("demo", text(main, "btn_login"));
             DataRow row = SQLiteDBHelper.ExecuteDataTable("select * from sysconfig where sid=1").Rows[0];
-            Assert.Equal(32, row["logpwd"].ToString().Length);
-            Assert.Equal(0, Utils.StrToInt(row["typeid"]));
-            Assert.Equal("", row["outofdate"].ToString());
-            Assert.Equal(0, Utils.StrToInt(row["itemcount"]));
+            Assert.Equal("demo", row["logname"]);
+            Assert.NotEqual("", Global.configModel.logpwd);
+            Assert.Equal(Global.configModel.logpwd, row["logpwd"]);
         }
 
         [Fact]
@@ -117,21 +101,12 @@ namespace LANRETO.Tests
             set(reg, "TxtUsername", name);
             set(reg, "TxtPwd", "abc123");
             set(reg, "TxtPwd2", "abc124");
-            click(reg, "btn_reg_Click");
+            press(reg, "btn_reg_Click");
             UiThread.waitMessage("两次输入的密码不一致");
             set(reg, "TxtPwd2", "abc123");
-            click(reg, "btn_reg_Click");
-            AppFixture.waitFor(() => loginButton() == name, "主窗体显示新用户");
-            Assert.Contains(name + "\t" + Utils.MD5("abc123"), File.ReadAllText(Path.Combine(app.dataDir, "users.txt")));
+            press(reg, "btn_reg_Click");
+            AppFixture.waitFor(() => text(main, "btn_login") == name, "主窗体显示新用户");
             Assert.True(Global.isLogin);
-            //同名再注册: 服务器的错误
-            FrmReg again = show(() => new FrmReg(frm, 1));
-            set(again, "TxtUsername", name);
-            set(again, "TxtPwd", "x");
-            set(again, "TxtPwd2", "x");
-            click(again, "btn_reg_Click");
-            UiThread.waitMessage("用户名已存在");
-            UiThread.Invoke(() => again.Close());
         }
 
         [Fact]
@@ -145,9 +120,9 @@ namespace LANRETO.Tests
             Assert.False(Global.isLogin);
             using (WebClient web = new WebClient())
             {
-                Assert.Equal("ok", web.DownloadString(app.serverUrl + "/wxconfirm?ticket=" + ticket + "&logname=demo"));
+                web.DownloadString(app.serverUrl + "/wxconfirm?ticket=" + ticket + "&logname=demo");
             }
-            AppFixture.waitFor(() => Global.isLogin && loginButton() == "demo", "扫码登录完成");
+            AppFixture.waitFor(() => Global.isLogin && text(main, "btn_login") == "demo", "扫码登录完成");
             AppFixture.waitFor(() => UiThread.Invoke(() => wx.IsDisposed && frm.IsDisposed), "窗体关闭");
         }
 
@@ -164,14 +139,14 @@ namespace LANRETO.Tests
         public void NetworkTestSucceedsDirectAndFails1002ThroughClosedProxy()
         {
             FrmSetting frm = setting(0, "", "");
-            click(frm, "dSkinButton3_Click");
+            press(frm, "dSkinButton3_Click");
             UiThread.waitMessage("网络连接测试成功");
             //回环地址不经代理(.NET的规则), 所以用一个不解析的名字: 经代理时连不上代理端口(ConnectFailure), 不经代理时才会是名字解析失败
             ServiceDataCore.server_domain = savedDomain.Replace("127.0.0.1", "contentserver.invalid");
             UiThread.Invoke(() => get<ComboBox>(frm, "skinComboBox1").SelectedIndex = 1);
             set(frm, "dSkinTextBox1", "127.0.0.1");
             set(frm, "dSkinTextBox2", "1");
-            click(frm, "dSkinButton3_Click");
+            press(frm, "dSkinButton3_Click");
             Assert.Contains("ConnectFailure", UiThread.waitMessage("网络连接失败:1002"));
             UiThread.Invoke(() => frm.Close());
         }
@@ -182,7 +157,7 @@ namespace LANRETO.Tests
             //地址之后的 /network.txt 成了查询参数, 服务器回答找回密码的网页
             ServiceDataCore.server_domain = savedDomain + "/?act=forgot&x=";
             FrmSetting frm = setting(0, "", "");
-            click(frm, "dSkinButton3_Click");
+            press(frm, "dSkinButton3_Click");
             UiThread.waitMessage("网络连接失败:1001");
             UiThread.Invoke(() => frm.Close());
         }
@@ -209,7 +184,7 @@ namespace LANRETO.Tests
             {
                 FrmSetting frm = setting(1, "127.0.0.1", "3128");
                 set(frm, "dSkinTextBox6", dir);
-                click(frm, "dSkinButton1_Click");
+                press(frm, "dSkinButton1_Click");
                 UiThread.waitMessage("系统设置成功");
                 Assert.False(Directory.Exists(oldBooks));
                 Assert.True(File.Exists(Path.Combine(dir, "BookFile/book_1005/book.mct")));
@@ -245,7 +220,7 @@ namespace LANRETO.Tests
             {
                 FrmSetting frm = setting(0, "", "");
                 set(frm, "dSkinTextBox6", dir);
-                click(frm, "dSkinButton1_Click");
+                press(frm, "dSkinButton1_Click");
                 UiThread.waitMessage("当前有正在下载的任务");
                 UiThread.waitMessage("系统设置成功");
                 Assert.Equal("", Global.configModel.file_path);

@@ -25,6 +25,8 @@ namespace LANRETO.Tests
         public readonly string dataDir;
         public readonly string serverUrl;
         private readonly Process server;
+        //显示着的主窗体, 各测试经它的按钮打开程序的窗体
+        public readonly FormMain main;
 
         public AppFixture()
         {
@@ -47,6 +49,35 @@ namespace LANRETO.Tests
             Global.applicationPath = appDir;
             ServiceDataCore.server_domain = serverUrl;
             FormStart.loadAppData();
+            main = UiThread.Invoke(() => { FormMain f = new FormMain(true); f.Show(); return f; });
+        }
+
+        private const BindingFlags own = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+        //窗体的(私有)字段
+        public static T get<T>(object o, string name) => (T)o.GetType().GetField(name, own).GetValue(o);
+
+        //在界面线程上调用窗体的(私有)方法
+        public static object call(object o, string name, params object[] args) => UiThread.Invoke(() => o.GetType().GetMethod(name, own).Invoke(o, args));
+
+        public static void click(object form, string button) => UiThread.Invoke(() => get<Button>(form, button).PerformClick());
+
+        public static string text(object form, string control) => UiThread.Invoke(() => get<Control>(form, control).Text);
+
+        public static void set(object form, string control, string value) => UiThread.Invoke(() => get<Control>(form, control).Text = value);
+
+        public static DataGridViewCellMouseEventArgs mouse(int col, int row, int x) => new DataGridViewCellMouseEventArgs(col, row, x, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+
+        //表格一列的文字(操作列为左侧按钮文字)
+        public static string[] column(DataGridView grid, int col) => UiThread.Invoke(() => grid.Rows.Cast<DataGridViewRow>()
+            .Select(r => r.Cells[col] is LANRETO.Custom.DataGridViewActionButtonCell a ? a.textModify : Convert.ToString(r.Cells[col].Value)).ToArray());
+
+        //等待程序打开(并显示)的窗口
+        public static T opened<T>(string what) where T : Form
+        {
+            T form = null;
+            waitFor(() => (form = UiThread.Invoke(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible))) != null, what);
+            return form;
         }
 
         private static void copyFolder(string from, string to)
@@ -82,7 +113,7 @@ namespace LANRETO.Tests
         {
             SQLiteDBHelper.ExecuteNonQuery("insert into downloadlist (catalogid,version,updatedate,state,name,bookid,typeid,ccatalogid,size,createdate) values (37,'2018版',@now,0,@name,@bookid,@typeid,1,'1M',@now)",
                 new SQLiteParameter[] { new SQLiteParameter("@now", DateTime.Now), new SQLiteParameter("@name", "书" + bookId), new SQLiteParameter("@bookid", bookId), new SQLiteParameter("@typeid", typeId) });
-            Global.downloadTable.Rows.Add(SQLiteDBHelper.ExecuteDataTable("select * from downloadlist where bookid=" + bookId, null).Rows[0].ItemArray);
+            Global.downloadTable.Rows.Add(SQLiteDBHelper.ExecuteDataTable("select * from downloadlist where bookid=@bookid", new SQLiteParameter[] { new SQLiteParameter("@bookid", bookId) }).Rows[0].ItemArray);
             Global.queuePool.AddThreadQueue(bookId);
         }
 

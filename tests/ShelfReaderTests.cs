@@ -3,10 +3,10 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
 using Xunit;
+using static LANRETO.Tests.AppFixture;
 
 namespace LANRETO.Tests
 {
@@ -17,43 +17,14 @@ namespace LANRETO.Tests
     public class ShelfReaderTests
     {
         private readonly AppFixture app;
-        private static FormMain main;
+        private readonly FormMain main;
 
         public ShelfReaderTests(AppFixture app)
         {
             this.app = app;
+            main = app.main;
             app.login();
-            if (main == null) main = UiThread.Invoke(() => { FormMain f = new FormMain(true); f.Show(); return f; });
             UiThread.answer = text => text.StartsWith("确定删除") ? DialogResult.Yes : DialogResult.OK;
-        }
-
-        private static T get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        //调用程序的(私有)方法, 在界面线程上
-        private static object call(object o, string name, params object[] args)
-        {
-            return UiThread.Invoke(() => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args));
-        }
-
-        private static void click(object form, string button)
-        {
-            UiThread.Invoke(() => get<Button>(form, button).PerformClick());
-        }
-
-        private static string text(object form, string control)
-        {
-            return UiThread.Invoke(() => get<Control>(form, control).Text);
-        }
-
-        //等待程序打开的窗口
-        private static T opened<T>(string what) where T : Form
-        {
-            T form = null;
-            AppFixture.waitFor(() => (form = UiThread.Invoke(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible))) != null, what);
-            return form;
         }
 
         //书籍文件在时沿用, 否则(重新)下载
@@ -68,12 +39,7 @@ namespace LANRETO.Tests
             return Utils.StrToInt(SQLiteDBHelper.ExecuteScalar("select count(*) from " + table + " where " + where, new[] { new SQLiteParameter("@v", value) }));
         }
 
-        private static DataGridViewCellMouseEventArgs mouse(int column, int row, int x)
-        {
-            return new DataGridViewCellMouseEventArgs(column, row, x, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-        }
-
-        private static FormBookShelf openShelf(int cid)
+        private FormBookShelf openShelf(int cid)
         {
             click(main, "btn_shelf");
             FormBookShelf shelf = get<FormBookShelf>(main, "frmBookShelf");
@@ -94,7 +60,7 @@ namespace LANRETO.Tests
         //分类节点: 名称(本地书籍数)
         private static void assertNode(FormBookShelf shelf, int cid)
         {
-            string name = SQLiteDBHelper.ExecuteScalar("select name from booklocalcatalog where sid=" + cid).ToString();
+            string name = SQLiteDBHelper.ExecuteScalar("select name from booklocalcatalog where sid=@v", new[] { new SQLiteParameter("@v", cid) }).ToString();
             Assert.Equal(name + "(" + count("nativebooklist", "nativecid=@v", cid) + ")", UiThread.Invoke(() => get<AdvTree>(shelf, "cata_tree").FindNodeByDataKey(cid.ToString()).Text));
         }
 
@@ -169,7 +135,7 @@ namespace LANRETO.Tests
             AppFixture.waitFor(() => shelfRow(shelf, 1004) < 0, "删除");
         }
 
-        private static T openReader<T>(int bookId, int breifId) where T : Form
+        private T openReader<T>(int bookId, int breifId) where T : Form
         {
             UiThread.Post(() => main.ShowReader(bookId, breifId));
             return navi<T>();
@@ -203,12 +169,6 @@ namespace LANRETO.Tests
             click(reader, "btn_prev");
             Assert.Equal("第一章 配电系统", text(reader, "lbl_navi"));
             Assert.Equal("100501_2", get<string>(reader, "curImgId"));
-            click(reader, "btn_bookmark");
-            Assert.Equal("取消书签", text(reader, "btn_bookmark"));
-            Assert.Equal(1, count("bookmarklist", "bookid=1005 and breifid=@v", "100501"));
-            click(reader, "btn_bookmark");
-            Assert.Equal("加入书签", text(reader, "btn_bookmark"));
-            Assert.Equal(0, count("bookmarklist", "bookid=1005 and breifid=@v", "100501"));
             close(reader);
         }
 

@@ -4,11 +4,12 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using LANRETO.Custom;
 using Xunit;
+using static LANRETO.Tests.AppFixture;
 
 namespace LANRETO.Tests
 {
@@ -19,29 +20,18 @@ namespace LANRETO.Tests
     public class StoreDownloadTests
     {
         private readonly AppFixture app;
-        private static FormMain main;
+        private readonly FormMain main;
 
         public StoreDownloadTests(AppFixture app)
         {
             this.app = app;
+            main = app.main;
             app.login();
-            if (main == null) main = UiThread.Invoke(() => { FormMain f = new FormMain(true); f.Show(); return f; });
             UiThread.answer = text => text.StartsWith("确定删除") ? DialogResult.Yes : DialogResult.OK;
         }
 
-        private const BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
-
-        private static T get<T>(object o, string name) => (T)o.GetType().GetField(name, own).GetValue(o);
-
-        private static void call(object o, string name, params object[] args) => UiThread.Invoke(() => o.GetType().GetMethod(name, own).Invoke(o, args));
-
-        private static void click(object form, string button) => UiThread.Invoke(() => get<Button>(form, button).PerformClick());
-
-        private static DataGridViewCellMouseEventArgs mouse(int col, int row, int x) => new DataGridViewCellMouseEventArgs(col, row, x, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-
-        //表格一列的文字(操作列为左侧按钮文字)
-        private static string[] column(DataGridView grid, int col) => UiThread.Invoke(() => grid.Rows.Cast<DataGridViewRow>()
-            .Select(r => r.Cells[col] is DataGridViewActionButtonCell a ? a.textModify : Convert.ToString(r.Cells[col].Value)).ToArray());
+        //书城表格各行的书籍id: 程序从行的 Tag(书籍节点)读取
+        private static string[] bookIds(DataGridView grid) => UiThread.Invoke(() => grid.Rows.Cast<DataGridViewRow>().Select(r => ((XmlElement)r.Tag).GetAttribute("id")).ToArray());
 
         private static int exec(string sql, params object[] v) => Utils.StrToInt(SQLiteDBHelper.ExecuteScalar(sql, v.Select((x, i) => new SQLiteParameter("@p" + i, x)).ToArray()));
 
@@ -49,7 +39,7 @@ namespace LANRETO.Tests
 
         private static void noDownload(int id) { exec("delete from downloadlist where bookid=@p0", id); UtilsData.removeDataRow(id, Global.downloadTable); }
 
-        private static void addRow(DataTable table, string name, int id) => table.Rows.Add(SQLiteDBHelper.ExecuteDataTable("select * from " + name + " where bookid=" + id, null).Rows[0].ItemArray);
+        private static void addRow(DataTable table, string name, int id) => table.Rows.Add(SQLiteDBHelper.ExecuteDataTable("select * from " + name + " where bookid=@p0", new[] { new SQLiteParameter("@p0", id) }).Rows[0].ItemArray);
 
         //暂停、继续、重试: 与收藏列表的按钮相同的步骤
         private static void setState(int id, int s) { exec("update downloadlist set state=@p1 where bookid=@p0", id, s); UtilsData.setDownloadStateById(id, s); }
@@ -58,8 +48,6 @@ namespace LANRETO.Tests
 
         //5 只是移出下载列表之前的一刻
         private static void waitDone(int id) => AppFixture.waitFor(() => state(id) == -1 || state(id) > 5, "下载结束 " + id);
-
-        private static T open<T>() where T : Form => UiThread.Invoke(() => Application.OpenForms.OfType<T>().FirstOrDefault());
 
         private byte[] served(string file) => File.ReadAllBytes(Path.Combine(app.dataDir, "files", file));
 
@@ -73,12 +61,12 @@ namespace LANRETO.Tests
             exec("delete from collectlist where bookid=@p0", 1008);
             UtilsData.removeDataRow(1008, Global.collectTable);
             UiThread.Invoke(() => tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => "119".Equals(n.Tag)));
-            AppFixture.waitFor(() => column(grid, 6).SequenceEqual(new[] { "1008" }) && column(grid, 5)[0] == "收藏", "分类的书籍");
+            AppFixture.waitFor(() => bookIds(grid).SequenceEqual(new[] { "1008" }) && column(grid, 5)[0] == "收藏", "分类的书籍");
             UiThread.Invoke(() => get<Control>(store, "txt_search").Text = "规范");
             UiThread.Invoke(() => store.loadDataSearch(false));
-            AppFixture.waitFor(() => column(grid, 6).OrderBy(s => s).SequenceEqual(new[] { "1001", "1002", "1004", "1008" }), "全部搜索");
+            AppFixture.waitFor(() => bookIds(grid).OrderBy(s => s).SequenceEqual(new[] { "1001", "1002", "1004", "1008" }), "全部搜索");
             UiThread.Invoke(() => store.loadDataSearch(true));
-            AppFixture.waitFor(() => column(grid, 6).Length == 1, "分类中搜索");
+            AppFixture.waitFor(() => bookIds(grid).Length == 1, "分类中搜索");
             UiThread.Invoke(() => get<Control>(store, "txt_search").Text = " ");
             UiThread.Invoke(() => store.loadDataSearch(true));
             UiThread.waitMessage("请输入搜索关键字");
@@ -102,11 +90,11 @@ namespace LANRETO.Tests
             finally { ServiceDataCore.server_domain = domain; }
             Assert.Equal("数据加载失败,请检查网络后重试", store.retrylayer.Message);
             click(store.retrylayer, "btn_retry");
-            AppFixture.waitFor(() => !UiThread.Invoke(() => store.retrylayer.Visible) && column(get<DataGridView>(store, "dgv_book"), 6).Length > 0, "重试后");
+            AppFixture.waitFor(() => !UiThread.Invoke(() => store.retrylayer.Visible) && bookIds(get<DataGridView>(store, "dgv_book")).Length > 0, "重试后");
         }
 
         //收藏1007(会员书籍, 从不在本地, 未下载)和1008, 打开收藏列表
-        private static (FormBookMark, DataGridView, int) favourites()
+        private (FormBookMark, DataGridView, int) favourites()
         {
             noDownload(1007);
             foreach (int id in new[] { 1007, 1008 })
@@ -201,42 +189,7 @@ namespace LANRETO.Tests
         }
 
         [Fact]
-        public void RefusedBookShowsItsStateAndRetries()
-        {
-            var states = new ConcurrentQueue<int>();
-            ThreadQueuePool.postDelegate seen = (id, text, s) => { if (Utils.StrToInt(id) == 1007) states.Enqueue(Utils.StrToInt(s)); };
-            Global.queuePool.mainThread += seen;
-            try
-            {
-                noDownload(1007);
-                app.queueDownload(1007, 0);
-                waitDone(1007);
-                StateInfo info = UtilsGrid.GetStateInfo(1007, state(1007));
-                Assert.Equal(new[] { "重试", "权限不足" }, new[] { info.ButtonText, info.StateText });
-                while (states.TryDequeue(out _)) { }
-                setState(1007, 0);
-                Global.queuePool.AddThreadQueue("1007");
-                AppFixture.waitFor(() => states.Contains(7), "重试后");
-                Assert.Equal(new[] { 2, 7 }, states.Distinct());
-            }
-            finally { Global.queuePool.mainThread -= seen; }
-        }
-
-        [Fact]
-        public void DownloadCentreListsDownloadsWithTheirState()
-        {
-            noDownload(1007);
-            app.queueDownload(1007, 0);
-            waitDone(1007);
-            click(main, "btn_download");
-            DataGridView grid = get<DataGridView>(get<FormDownloadCenter>(main, "frmDownloadCenter"), "dgv_download");
-            int row = Array.IndexOf(column(grid, 3), "1007");
-            Assert.Equal(Global.downloadTable.Rows.Count, column(grid, 3).Length);
-            Assert.Equal(new[] { "书1007", "权限不足" }, new[] { column(grid, 0)[row], column(grid, 2)[row] });
-        }
-
-        [Fact]
-        public void RowButtonOffersLoginThenUpgradeAndDecliningDownloads()
+        public void RowButtonOffersLoginThenUpgradeAndDecliningDownloadsTheRefusedBook()
         {
             var (marks, grid, row) = favourites();
             Global.configModel.logpwd = "";
@@ -245,24 +198,43 @@ namespace LANRETO.Tests
             {
                 call(marks, "dgv_collect_CellMouseClick", grid, mouse(6, row, 2));
                 UiThread.waitMessage("是否前去登录");
-                AppFixture.waitFor(() => open<FrmLogin>() != null, "登录窗口");
-                UiThread.Invoke(() => open<FrmLogin>().Close());
+                FrmLogin login = opened<FrmLogin>("登录窗口");
+                UiThread.Invoke(() => login.Close());
             }
             finally { app.login(); }
 
             call(marks, "dgv_collect_CellMouseClick", grid, mouse(6, row, 2));
             UiThread.waitMessage("您是普通会员");
-            AppFixture.waitFor(() => open<FormUpgrade>() != null, "升级窗口");
-            Assert.Equal("您当前是普通会员", UiThread.Invoke(() => get<Control>(open<FormUpgrade>(), "lbl_level").Text));
-            UiThread.Invoke(() => open<FormUpgrade>().Close());
+            FormUpgrade upgrade = opened<FormUpgrade>("升级窗口");
+            Assert.Equal("您当前是普通会员", text(upgrade, "lbl_level"));
+            UiThread.Invoke(() => upgrade.Close());
             Assert.Equal(-1, state(1007));
 
             UiThread.answer = text => text.Contains("钻石会员") ? DialogResult.No : DialogResult.OK;
             call(marks, "dgv_collect_CellMouseClick", grid, mouse(6, row, 2));
             UiThread.waitMessage("您是普通会员");
-            AppFixture.waitFor(() => state(1007) == 7 && column(grid, 5)[row] == "权限不足", "拒绝升级后照常下载");
+            AppFixture.waitFor(() => state(1007) == 7 && column(grid, 5)[row] == "权限不足" && column(grid, 6)[row] == "重试", "拒绝升级后照常下载");
             //按钮之后的 checkThreadState 300毫秒后才报告状态
             Thread.Sleep(500);
+
+            click(main, "btn_download");
+            DataGridView centre = get<DataGridView>(get<FormDownloadCenter>(main, "frmDownloadCenter"), "dgv_download");
+            Assert.Equal(Global.downloadTable.Rows.Count, column(centre, 3).Length);
+            int line = Array.IndexOf(column(centre, 3), "1007");
+            Assert.Equal(new[] { "书1007", "权限不足" }, new[] { column(centre, 0)[line], column(centre, 2)[line] });
+
+            //重试: 再次下载, 又被拒绝
+            var states = new ConcurrentQueue<int>();
+            ThreadQueuePool.postDelegate seen = (id, s, st) => { if (Utils.StrToInt(id) == 1007) states.Enqueue(Utils.StrToInt(st)); };
+            Global.queuePool.mainThread += seen;
+            try
+            {
+                call(marks, "dgv_collect_CellMouseClick", grid, mouse(6, row, 2));
+                UiThread.waitMessage("您是普通会员");
+                AppFixture.waitFor(() => states.Contains(7), "重试后");
+                Assert.Equal(new[] { 2, 7 }, states.Distinct());
+            }
+            finally { Global.queuePool.mainThread -= seen; }
         }
     }
 }

@@ -1,17 +1,19 @@
 using System;
 using System.Data.SQLite;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
 namespace LANRETO.Tests
 {
     /// <summary>
-    /// 以命令行的四个参数启动更新工具, 补丁由本机的 HTTP 服务提供。
+    /// 以命令行的四个参数启动更新工具, 补丁由本机的 HTTP 服务提供; 不带参数时看它的窗口。
     /// </summary>
     public class UpdateTests
     {
@@ -139,6 +141,74 @@ namespace LANRETO.Tests
             Assert.True(File.Exists(Path.Combine(app, "patchfile.txt")));
             Assert.False(File.Exists(Path.Combine(app, "started.txt")));
             Assert.Equal(0, countCategory(app, "新版本分类"));
+        }
+
+        private static string run(string file, string args)
+        {
+            ProcessStartInfo info = new ProcessStartInfo(file, args);
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            using (Process p = Process.Start(info))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output;
+            }
+        }
+
+        //显示着的控件在屏幕上的位置: Mono 的每个控件是一个以其文字为名的 X 窗口
+        private static Rectangle? shown(string text)
+        {
+            Match m = Regex.Match(run("xwininfo", "-root -tree"), "(0x[0-9a-f]+) \"" + Regex.Escape(text) + "\": \\(.*\\)\\s+(\\d+)x(\\d+)\\S+\\s+\\+(-?\\d+)\\+(-?\\d+)");
+            if (!m.Success || !run("xwininfo", "-id " + m.Groups[1].Value).Contains("IsViewable")) return null;
+            Func<int, int> n = i => int.Parse(m.Groups[i].Value);
+            return new Rectangle(n(4), n(5), n(2), n(3));
+        }
+
+        //屏幕上这块地方红色的像素数
+        private static int redPixels(Rectangle r)
+        {
+            int red = 0;
+            using (Bitmap shot = new Bitmap(r.Width, r.Height))
+            {
+                using (Graphics g = Graphics.FromImage(shot))
+                {
+                    g.CopyFromScreen(r.Location, Point.Empty, r.Size);
+                }
+                for (int x = 0; x < r.Width; x++)
+                    for (int y = 0; y < r.Height; y++)
+                    {
+                        Color c = shot.GetPixel(x, y);
+                        if (c.R > 200 && c.G < 80 && c.B < 80) red++;
+                    }
+            }
+            return red;
+        }
+
+        [Fact]
+        public void WithoutArgumentsShowsRedInvalidMessageAndCloseEndsIt()
+        {
+            ProcessStartInfo info = new ProcessStartInfo("mono", "LANRETOUpdate.exe");
+            info.WorkingDirectory = makeAppFolder();
+            info.UseShellExecute = false;
+            Process p = Process.Start(info);
+            try
+            {
+                Rectangle? message = null;
+                for (int i = 0; i < 150 && ((message = shown("参数无效,请从图创建筑规范中打开版本更新工具")) == null || redPixels(message.Value) < 50); i++)
+                {
+                    Thread.Sleep(200);
+                }
+                Assert.True(message.HasValue && redPixels(message.Value) >= 50, "没有显示红色的参数无效");
+                Assert.NotNull(shown("确定"));
+                Rectangle close = shown("关闭").Value;
+                run("xdotool", "mousemove " + (close.X + close.Width / 2) + " " + (close.Y + close.Height / 2) + " click 1");
+                Assert.True(p.WaitForExit(10000), "关闭没有结束更新工具");
+            }
+            finally
+            {
+                if (!p.HasExited) p.Kill();
+            }
         }
     }
 }

@@ -77,7 +77,7 @@ namespace LANRETO
                 {
                     Utils.DeleteDirectory(Utils.getBookDir(bookId));
                     UtilsData.removeDataRow(bookId, Global.downloadTable);
-                    SQLiteDBHelper.ExecuteNonQuery("delete from downloadlist where bookid='" + bookId + "'");
+                    SQLiteDBHelper.ExecuteNonQuery("delete from downloadlist where bookid=@bookid", new SQLiteParameter[] { new SQLiteParameter("@bookid", bookId) });
                     if (MessageBox.Show("书籍数据缺失,请重新下载阅读!", "提示", MessageBoxButtons.OK) == DialogResult.OK)
                     {
                         this.Close();

@@ -10,10 +10,6 @@ namespace LANRETO
     /// </summary>
     public class FormUpgrade : BaseDSkinForm
     {
-        private FormMain formMain;
-
-        private int sourceForm;
-
         private IContainer components = null;
 
         private DSkin.Controls.DSkinLabel lbl_level;
@@ -27,8 +23,6 @@ namespace LANRETO
         public FormUpgrade(FormMain frmMain, int source)
         {
             this.InitializeComponent();
-            this.formMain = frmMain;
-            this.sourceForm = source;
             this.lbl_level.Text = "您当前是" + (Global.configModel.typeid == 0 ? "普通会员" : "白金会员(手机版)");
         }
 

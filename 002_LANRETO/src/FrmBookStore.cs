@@ -316,7 +316,7 @@ namespace LANRETO
             return result;
         }
 
-        //绑定列表 列:0书名 1分类 2版本 3大小 4更新日期 5收藏 6bookid
+        //绑定列表 列:0书名 1分类 2版本 3大小 4更新日期 5收藏
         private void bindList(string result, int page, int retryType)
         {
             string failText = retryType == 2 ? "搜索失败,请检查网络后重试" : "数据加载失败,请检查网络后重试";
@@ -361,9 +361,6 @@ namespace LANRETO
                     tt6.textDelete = "";
                     tt6.enabledModify = !isCollected;
                     dgvr.Cells.Add(tt6);
-                    DataGridViewTextBoxCell tt7 = new DataGridViewTextBoxCell();
-                    tt7.Value = book.GetAttribute("id");
-                    dgvr.Cells.Add(tt7);
                     dgv_book.Rows.Add(dgvr);
                 }
                 int total = Utils.StrToInt(root.Attributes["total"] == null ? "0" : root.Attributes["total"].Value);
@@ -412,10 +409,6 @@ namespace LANRETO
             col6.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             col6.Width = 80;
             dgv_book.Columns.Add(col6);
-            DataGridViewTextBoxColumn col7 = new DataGridViewTextBoxColumn();
-            col7.HeaderText = "bookId";
-            col7.Visible = false;
-            dgv_book.Columns.Add(col7);
         }
 
         //收藏
@@ -445,7 +438,7 @@ namespace LANRETO
                     new SQLiteParameter("@createdate", DateTime.Now)
                 };
                 SQLiteDBHelper.ExecuteNonQuery(sql, param);
-                Global.collectTable.Rows.Add(SQLiteDBHelper.ExecuteDataTable("select * from collectlist where bookid=" + bookId, null).Rows[0].ItemArray);
+                Global.collectTable.Rows.Add(SQLiteDBHelper.ExecuteDataTable("select * from collectlist where bookid=@bookid", new SQLiteParameter[] { new SQLiteParameter("@bookid", bookId) }).Rows[0].ItemArray);
                 btnCell.textModify = "已收藏";
                 btnCell.enabledModify = false;
                 dgv_book.InvalidateCell(btnCell);

@@ -298,8 +298,10 @@ namespace LANRETO
             UtilsData.updateConfig();
 
             // Rows with state 2 are treated as running downloads, going by the message below.
-            // 下载中的状态2只写在内存的下载列表里(数据库中的行下载时仍为0或1)
-            var res = Global.downloadTable.Select("state=2").Length;
+            string sql = "select count(*) from downloadlist where state=2";
+            var res = Utils.StrToInt(SQLiteDBHelper.ExecuteScalar(sql, null));
+            // 下载中的状态2只写在内存的下载列表里
+            res += Global.downloadTable.Select("state=2").Length;
           
 
             // The proxy settings are already saved by this point. Only the directory change is

@@ -119,7 +119,7 @@ namespace LANRETO
         /// </summary>
         public static void MainUIThreadExceptionHandler(object sender, System.Threading.ThreadExceptionEventArgs e)
         {
-            MessageBox.Show(e.Exception.Message + e.ToString(), "请截图发给客服协助解决(QQ:" + Global.configModel.serviceQQ + ")，线程异常:",
+            MessageBox.Show(e.Exception.Message + e.Exception.ToString(), "请截图发给客服协助解决(QQ:" + Global.configModel.serviceQQ + ")，线程异常:",
                                          MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 

@@ -75,12 +75,6 @@ namespace LANRETO
         public static void loadConfig()
         {
             DataTable dt = SQLiteDBHelper.ExecuteDataTable("select * from sysconfig where sid=1", null);
-            if (dt == null || dt.Rows.Count == 0)
-            {
-                //配置行不存在时建立默认行
-                SQLiteDBHelper.ExecuteNonQuery("insert into sysconfig (sid) values (1)", null);
-                dt = SQLiteDBHelper.ExecuteDataTable("select * from sysconfig where sid=1", null);
-            }
             DataRow row = dt.Rows[0];
             Models.ConfigModel model = Global.configModel;
             model.logname = Convert.ToString(row["logname"]);

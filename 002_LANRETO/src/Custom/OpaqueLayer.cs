@@ -6,7 +6,6 @@ namespace LANRETO.Custom
     /// <summary>
     /// 加载遮罩层:半透明白色遮罩,中间显示"加载中..."
     /// </summary>
-    [ToolboxBitmap(typeof(OpaqueLayer))]
     public class OpaqueLayer : Control
     {
         //遮罩颜色(半透明白色)
