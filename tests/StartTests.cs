@@ -49,8 +49,7 @@ namespace LANRETO.Tests
         {
             string dir = Path.Combine(app.appDir, "fresh");
             Directory.CreateDirectory(dir);
-            File.Copy(Path.Combine(app.appDir, "schema.sql"), Path.Combine(dir, "schema.sql"), true);
-            File.Delete(Path.Combine(dir, "LANRETO.db"));
+            File.Copy(Path.Combine(app.appDir, "schema.sql"), Path.Combine(dir, "schema.sql"));
             FormMain main = start(Path.Combine(dir, "LANRETO.db"));
             Assert.True(UiThread.Invoke(() => main.Visible && get<Control>(main, "pnl_content").Controls.Count == 4));
             Assert.Equal(0, Global.downloadTable.Rows.Count + Global.nativeBookTable.Rows.Count + Global.collectTable.Rows.Count);
