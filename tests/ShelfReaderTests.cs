@@ -173,6 +173,32 @@ namespace LANRETO.Tests
         }
 
         [Fact]
+        public void ImageBookPagesIntoOutOfAndPrintsPastAChapterWithoutPages()
+        {
+            book(1005, 4);
+            string file = Utils.getBookDir(1005) + "/book.mct";
+            string served = File.ReadAllText(file);
+            File.WriteAllText(file, served.Replace("</root>", "<node id=\"100503\" text=\"第三章 防雷接地\" /></root>"));
+            FormReadImg reader = openReader<FormReadImg>(1005, 0);
+            try
+            {
+                for (int i = 0; i < 5; i++) click(reader, "btn_next");
+                Assert.Equal("第三章 防雷接地", text(reader, "lbl_navi"));
+                Assert.Equal("", get<string>(reader, "curImgId"));
+                UiThread.waitMessage("章节文件缺失");
+                click(reader, "btn_prev");
+                Assert.Equal("第二章 照明系统", text(reader, "lbl_navi"));
+                Assert.Equal("100502_3", get<string>(reader, "curImgId"));
+                click(reader, "buttonX1");
+            }
+            finally
+            {
+                File.WriteAllText(file, served);
+                close(reader);
+            }
+        }
+
+        [Fact]
         public void TextBookOpensWithItsTextAndAnnotationImages()
         {
             book(1001, 0);

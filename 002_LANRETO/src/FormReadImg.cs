@@ -56,10 +56,10 @@ namespace LANRETO
         /// </summary>
         private void initForm()
         {
-            // The vertical position centres the 72-pixel paging buttons; FormImg_Resize recomputes
-            // both positions whenever the window size changes.
-            btn_prev.Location = new Point(this.browser_content.Left + 12, (this.Height + 72) / 2);
-            btn_next.Location = new Point(this.browser_content.Left + this.browser_content.Height - 72 - 30, (this.Height + 72) / 2);
+            // The vertical position centres the 72-pixel paging buttons, as FormImg_Resize does
+            // whenever the window size changes.
+            btn_prev.Location = new Point(this.browser_content.Left + 12, (this.Height - 72) / 2);
+            btn_next.Location = new Point(this.browser_content.Left + this.browser_content.Width - 72 - 30, (this.Height - 72) / 2);
             // A non-zero id here comes from the constructor's curimgId argument, which is a
             // chapter node id. It means the window was opened on a bookmarked chapter, so the
             // button starts as "cancel bookmark" before the database check runs.
@@ -120,9 +120,8 @@ namespace LANRETO
                     XmlNodeList xnlSelected = xnSelected.SelectNodes("imgnode");
 
                     // The first imgnode of the chapter is its first page. A chapter without
-                    // imgnode children throws here and ends up in the catch, which closes the
-                    // window.
-                    curImgId = xnlSelected[0].Attributes["name"].Value;
+                    // imgnode children gets an empty id, as in getPrevImg.
+                    curImgId = xnlSelected.Count > 0 ? xnlSelected[0].Attributes["name"].Value : string.Empty;
                     this.browser_content.DocumentText = initContent(curImgId);
                 }
                 else
@@ -199,7 +198,7 @@ namespace LANRETO
                     string _filePath = Global.configModel.file_path + "/BookFile/book_" + bookId + "/breif_" + paramImgId + ".mci";
                     filePath = _filePath;
                 }
-                Image imgPlayer = Image.FromFile(filePath);
+                using Image imgPlayer = Image.FromFile(filePath);
 
                 initContent = @"<html><head><style>*{padding:0px;margin:0px;}.conn{width:100%;height:" + browser_content.Height;
                 initContent = initContent + @";text-align:center;}.imgmid{display:inline-block;*display:inline;*zoom:1;width:1px;height:100%;margin-left:-1px;vertical-align:middle}.conn img{";
@@ -303,7 +302,8 @@ namespace LANRETO
         {
             XmlNode xnSelected = this.xmlTree.SelectNodes("//node[@id='" + cata_tree.SelectedNode.DataKey + "']")[0];
             XmlNodeList xnlSelected = xnSelected.SelectNodes("imgnode");
-            bool isNextNode = false;
+            //没有页面的章节直接往后一节
+            bool isNextNode = xnlSelected.Count == 0;
             for (int i = 0; i < xnlSelected.Count; i++)
             {
                 if (xnlSelected[i].Attributes["name"].Value == curImgId)
@@ -327,7 +327,8 @@ namespace LANRETO
                 {
                     xnlSelected = xnNext.SelectNodes("imgnode");
                     curNodeId = Utils.StrToInt(xnNext.Attributes["id"].Value);
-                    curImgId = xnlSelected[0].Attributes["name"].Value;
+                    // As in getPrevImg, a following chapter with no pages gets an empty id.
+                    curImgId = xnlSelected.Count > 0 ? xnlSelected[0].Attributes["name"].Value : string.Empty;
                     this.cata_tree.SelectedNode = this.cata_tree.FindNodeByDataKey(curNodeId.ToString());
                 }
             }
@@ -345,7 +346,8 @@ namespace LANRETO
             XmlNode xnSelected = xmlTree.SelectNodes("//node[@id='" + cata_tree.SelectedNode.DataKey + "']")[0];
             XmlNodeList xnlSelected = xnSelected.SelectNodes("imgnode");
             bool isPrevNode = false;
-            if (xnlSelected[0].Attributes["name"].Value == curImgId)
+            //没有页面的章节直接往前一节
+            if (xnlSelected.Count == 0 || xnlSelected[0].Attributes["name"].Value == curImgId)
             {
                 isPrevNode = true;
             }
@@ -511,8 +513,8 @@ namespace LANRETO
         /// <summary>
         /// The image is turned 90 degrees, then limited to the paper size minus a 24-pixel margin
         /// along its longer side, and drawn 12 pixels in from the corner. The other side is scaled
-        /// from the paper size, not from the image. For example, on 827×1169 paper with a rotated
-        /// 1000×600 image, width becomes 803 and height becomes 1169×803/1000, which is about 939.
+        /// by the same factor, keeping the image's proportions. For example, on 827×1169 paper with
+        /// a rotated 1000×600 image, width becomes 803 and height becomes 600×803/1000, about 482.
         /// </summary>
         private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
         {
@@ -529,7 +531,7 @@ namespace LANRETO
             {
                 filePath = Global.configModel.file_path + "/BookFile/book_" + bookId + "/breif_" + curImgId + ".mci";
             }
-            Image imgPlayer = Image.FromFile(filePath);
+            using Image imgPlayer = Image.FromFile(filePath);
             imgPlayer.RotateFlip(RotateFlipType.Rotate90FlipNone);
             int imgWidth;
             int imgHeight;
@@ -538,7 +540,7 @@ namespace LANRETO
                 if (imgPlayer.Width > ps.Width - 24)
                 {
                     imgWidth = ps.Width - 24;
-                    imgHeight = Convert.ToInt32(ps.Height * (decimal.Parse((ps.Width - 24).ToString()) / decimal.Parse(imgPlayer.Width.ToString())));
+                    imgHeight = Convert.ToInt32(imgPlayer.Height * (decimal.Parse((ps.Width - 24).ToString()) / decimal.Parse(imgPlayer.Width.ToString())));
                 }
                 else
                 {
@@ -551,7 +553,7 @@ namespace LANRETO
                 if (imgPlayer.Height > ps.Height - 24)
                 {
                     imgHeight = ps.Height - 24;
-                    imgWidth = Convert.ToInt32(ps.Width * (decimal.Parse((ps.Height - 24).ToString()) / decimal.Parse(imgPlayer.Height.ToString())));
+                    imgWidth = Convert.ToInt32(imgPlayer.Width * (decimal.Parse((ps.Height - 24).ToString()) / decimal.Parse(imgPlayer.Height.ToString())));
                 }
                 else
                 {
@@ -587,15 +589,16 @@ namespace LANRETO
         }
 
         /// <summary>
-        /// This follows the same rules as getNextImg but doesn't touch the form state. If
-        /// paramImgId isn't found in the chapter, the returned model stays empty.
+        /// This follows the same rules as getNextImg but doesn't touch the form state, and it
+        /// passes over chapters with no pages. If paramImgId isn't found in a chapter that has
+        /// pages, the returned model stays empty.
         /// </summary>
         private TuJiModel getNextImgModel(string paramNodeId, string paramImgId)
         {
             TuJiModel tj = new TuJiModel();
             XmlNode xnSelected = this.xmlTree.SelectNodes("//node[@id='" + paramNodeId + "']")[0];
             XmlNodeList xnlSelected = xnSelected.SelectNodes("imgnode");
-            bool isNextNode = false;
+            bool isNextNode = xnlSelected.Count == 0;
             for (int i = 0; i < xnlSelected.Count; i++)
             {
                 if (xnlSelected[i].Attributes["name"].Value == paramImgId)
@@ -619,6 +622,8 @@ namespace LANRETO
                 if (xnNext != null)
                 {
                     xnlSelected = xnNext.SelectNodes("imgnode");
+                    //没有页面的章节不打印, 从它往后找
+                    if (xnlSelected.Count == 0) return getNextImgModel(xnNext.Attributes["id"].Value, "");
                     tj.nodeId = xnNext.Attributes["id"].Value;
                     tj.imgId = xnlSelected[0].Attributes["name"].Value;
                 }
@@ -658,8 +663,8 @@ namespace LANRETO
             tj.nodeId = cata_tree.Nodes[0].DataKey.ToString();
             XmlNode xnSelected = this.xmlTree.SelectNodes("//node[@id='" + tj.nodeId + "']")[0];
             XmlNodeList xnlSelected = xnSelected.SelectNodes("imgnode");
-            tj.imgId = xnlSelected[0].Attributes["name"].Value;
-            sb.Append(initContent(tj.imgId));
+            tj.imgId = xnlSelected.Count > 0 ? xnlSelected[0].Attributes["name"].Value : "";
+            if (tj.imgId.Length > 0) sb.Append(initContent(tj.imgId));
             sb.Append(getALlChapter(tj));
             printbrowser.DocumentText = sb.ToString();
         }
