@@ -204,6 +204,37 @@ namespace LANRETO.Tests
             }
         }
 
+        //不用代理, 以新的存储目录保存设置: 先是提示 message, 然后"系统设置成功"
+        private void saveStorageFolder(string dir, string message)
+        {
+            FrmSetting frm = setting(0, "", "");
+            set(frm, "dSkinTextBox6", dir);
+            press(frm, "dSkinButton1_Click");
+            UiThread.waitMessage(message);
+            UiThread.waitMessage("系统设置成功");
+        }
+
+        [Fact]
+        public void StorageFolderWhoseCopyFailsKeepsTheBooksWhereTheyAre()
+        {
+            Global.configModel.file_path = "";
+            downloaded();
+            //新目录里书籍的文件夹位置上已有一个同名文件, 复制这本书失败
+            string dir = Path.Combine(app.appDir, "store3");
+            Directory.CreateDirectory(Path.Combine(dir, "BookFile"));
+            File.WriteAllText(Path.Combine(dir, "BookFile/book_1005"), "");
+            try
+            {
+                saveStorageFolder(dir, "原存储目录出现异常");
+                Assert.Equal(app.appDir, Global.configModel.file_path);
+                Assert.True(Utils.ExistBook(1005));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Fact]
         public void StorageFolderRefusedWhileDownloadRuns()
         {
@@ -218,11 +249,7 @@ namespace LANRETO.Tests
             Directory.CreateDirectory(dir);
             try
             {
-                FrmSetting frm = setting(0, "", "");
-                set(frm, "dSkinTextBox6", dir);
-                press(frm, "dSkinButton1_Click");
-                UiThread.waitMessage("当前有正在下载的任务");
-                UiThread.waitMessage("系统设置成功");
+                saveStorageFolder(dir, "当前有正在下载的任务");
                 Assert.Equal("", Global.configModel.file_path);
                 Assert.False(Directory.Exists(Path.Combine(dir, "BookFile")));
                 Assert.True(Utils.ExistBook(1005));

@@ -277,7 +277,8 @@ namespace LANRETO
                 DirectoryInfo[] subdirArray = sdir.GetDirectories();
                 foreach (DirectoryInfo dir in subdirArray)
                 {
-                    CopyFolder(dir.FullName, dPath + "//" + dir.Name);
+                    result = CopyFolder(dir.FullName, dPath + "//" + dir.Name);
+                    if (result != "success") break;
                 }
             }
             catch (Exception ex)
@@ -318,13 +319,19 @@ namespace LANRETO
                     // 未设置存储目录时书籍在程序目录下(同下载线程)
                     if (string.IsNullOrEmpty(Global.configModel.file_path)) Global.configModel.file_path = Global.applicationPath;
                     // Moving only happens when a new path was picked, it differs from the saved
-                    // one, and the old BookFile folder exists. The comparison is ordinal, and a
-                    // path picked in the dialog is lowercased.
-                    if (!string.IsNullOrEmpty(tpath) && tpath != Global.configModel.file_path && Directory.Exists(Global.configModel.file_path + "/BookFile"))
+                    // one, and the old BookFile folder exists. A path picked in the dialog is
+                    // lowercased, so an existing folder that differs only in case is the same one.
+                    if (!string.IsNullOrEmpty(tpath) && !(string.Equals(tpath, Global.configModel.file_path, StringComparison.OrdinalIgnoreCase) && Directory.Exists(tpath)) && Directory.Exists(Global.configModel.file_path + "/BookFile"))
                     {
-                        CopyFolder(Global.configModel.file_path + "/BookFile", tpath + "/BookFile");
+                        string copyResult = CopyFolder(Global.configModel.file_path + "/BookFile", tpath + "/BookFile");
+                        if (copyResult != "success")
+                        {
+                            // 复制未完成: 书籍留在原目录, 存储目录不变
+                            tpath = Global.configModel.file_path;
+                            throw new IOException(copyResult);
+                        }
                         DirectoryInfo dirInfo = new DirectoryInfo(Global.configModel.file_path + "/BookFile");
-                        // Removes the old BookFile tree recursively once the copy call returns.
+                        // Removes the old BookFile tree recursively once every file is copied.
                         dirInfo.Delete(true);
                     }
                 }
@@ -333,7 +340,7 @@ namespace LANRETO
                     MessageBox.Show("原存储目录出现异常," + ewr.Message);
                 }
                 // Reached whether or not the move threw, because the catch above only shows a
-                // message.
+                // message. After a failed copy tpath is the old folder again.
                 Global.configModel.file_path = tpath;
                 UtilsData.updateConfig();
                 this.HideLoading();
