@@ -137,6 +137,9 @@ namespace LANRETO.Tests
         public void EachBookTypeDownloadsToDoneWithItsFiles()
         {
             int[] ids = { 1001, 1004, 1005 };
+            //重新下载时已有的较长旧文件被整个取代
+            string[] old = { Utils.getBookDir(1001) + "/book.mct", Utils.getBookDir(1001) + "/breif_10010101.mct", Utils.getBookDir(1005) + "/book.mct" };
+            foreach (string f in old) { Directory.CreateDirectory(Path.GetDirectoryName(f)); File.WriteAllText(f, new string('#', 20000)); }
             foreach (int id in ids) { noDownload(id); app.queueDownload(id, id == 1001 ? 0 : id == 1004 ? 2 : 4); }
             foreach (int id in ids)
             {
@@ -146,6 +149,7 @@ namespace LANRETO.Tests
             }
             string dir = Utils.getBookDir(1001);
             Assert.Contains("新建、扩建和改建", File.ReadAllText(dir + "/breif_10010101.mct"));
+            Assert.All(old, f => Assert.EndsWith("</root>", File.ReadAllText(f)));
             Assert.Equal(served("mark2.png"), File.ReadAllBytes(dir + "/breif_100102_2.mci"));
             Assert.Equal(served("book1004.pdf"), File.ReadAllBytes(Utils.getBookDir(1004) + "/book.mct"));
             Assert.Equal(served("page3.png"), File.ReadAllBytes(Utils.getBookDir(1005) + "/breif_100502_1.mci"));

@@ -74,9 +74,8 @@ namespace LANRETO
                         Directory.CreateDirectory(innerPath + "/BookFile/book_" + threadName);
                     }
 
-                    // OpenOrCreate does not truncate. If the new text is shorter than an existing
-                    // file, the old tail bytes remain after it.
-                    FileStream fs = new FileStream(innerPath + "/BookFile/book_" + threadName + "/book.mct", FileMode.OpenOrCreate);
+                    // Create truncates an existing file, so no old tail bytes remain after the new text.
+                    FileStream fs = new FileStream(innerPath + "/BookFile/book_" + threadName + "/book.mct", FileMode.Create);
                     StreamWriter wf = new StreamWriter(fs);
                     wf.Write(jsonStr);
                     wf.Close();
@@ -177,8 +176,8 @@ namespace LANRETO
                                         {
                                             downloadMarkCid.Proxy = WebRequest.GetSystemWebProxy();
                                         }
-                                        HttpWebResponse responseMarkCid = (HttpWebResponse)downloadMarkCid.GetResponse();
-                                        Stream readMarkCid = responseMarkCid.GetResponseStream();
+                                        using HttpWebResponse responseMarkCid = (HttpWebResponse)downloadMarkCid.GetResponse();
+                                        using Stream readMarkCid = responseMarkCid.GetResponseStream();
                                         List<byte> mciBytes = new List<byte>();
                                         // Images are read one byte at a time so the stop state can
                                         // be checked after every byte. This lets a stop take
@@ -211,7 +210,7 @@ namespace LANRETO
                                     Thread.Sleep(50);
                                 }
                                 //批注保存完毕
-                                FileStream fs2 = new FileStream(bookFilePath(innerPath + "/BookFile/book_" + threadName, "breif_" + nodes[i].Attributes["id"].Value + ".mct"), FileMode.OpenOrCreate);
+                                FileStream fs2 = new FileStream(bookFilePath(innerPath + "/BookFile/book_" + threadName, "breif_" + nodes[i].Attributes["id"].Value + ".mct"), FileMode.Create);
                                 StreamWriter wf2 = new StreamWriter(fs2);
                                 wf2.Write(jsonBriefStr);
                                 wf2.Close();
@@ -347,14 +346,14 @@ namespace LANRETO
                             File.Delete(innerPath + "/BookFile/book_" + threadName + "/book.mct");
                         }
                     }
-                    HttpWebResponse pdfResponse = (HttpWebResponse)downloadpdfHWR2.GetResponse();
+                    using HttpWebResponse pdfResponse = (HttpWebResponse)downloadpdfHWR2.GetResponse();
                     if (!Directory.Exists(innerPath + "/BookFile/book_" + threadName))
                     {
                         Directory.CreateDirectory(innerPath + "/BookFile/book_" + threadName);
                     }
 
-                    Stream pdfStream = pdfResponse.GetResponseStream();
-                    FileStream pdfFileStream = new FileStream(innerPath + "/BookFile/book_" + threadName + "/book.mct", FileMode.OpenOrCreate);
+                    using Stream pdfStream = pdfResponse.GetResponseStream();
+                    using FileStream pdfFileStream = new FileStream(innerPath + "/BookFile/book_" + threadName + "/book.mct", FileMode.OpenOrCreate);
                     // The offset is relative to the current position, which is 0 right after
                     // opening, so this moves to the end of any existing file and appends. When no
                     // resume offset is stored, the file was deleted above, so writing starts from
@@ -449,7 +448,7 @@ namespace LANRETO
                         Directory.CreateDirectory(innerPath + "/BookFile/book_" + threadName);
                     }
 
-                    FileStream fs = new FileStream(innerPath + "/BookFile/book_" + threadName + "/book.mct", FileMode.OpenOrCreate);
+                    FileStream fs = new FileStream(innerPath + "/BookFile/book_" + threadName + "/book.mct", FileMode.Create);
                     StreamWriter wf = new StreamWriter(fs);
                     wf.Write(jsonZtsStr);
                     wf.Close();
@@ -504,8 +503,8 @@ namespace LANRETO
                             {
                                 downloadZts.Proxy = WebRequest.GetSystemWebProxy();
                             }
-                            HttpWebResponse responseZts = (HttpWebResponse)downloadZts.GetResponse();
-                            Stream readZts = responseZts.GetResponseStream();
+                            using HttpWebResponse responseZts = (HttpWebResponse)downloadZts.GetResponse();
+                            using Stream readZts = responseZts.GetResponseStream();
                             List<byte> mciBytes = new List<byte>();
                             while (true)
                             {
@@ -649,6 +648,8 @@ namespace LANRETO
         /// <param name="paramState"></param>
         private void postState(int paramState) //post进行渲染
         {
+            // 界面已请求停止(3)时进度不覆盖它, 停止由下一次检查报告
+            if (paramState == 2 && getBookState() == 3) return;
             // Writing the state into the shared row is how the stop request and this thread
             // communicate: the UI sets 3 and the loops here read it back through getBookState.
             oRowCurrent["state"] = paramState;

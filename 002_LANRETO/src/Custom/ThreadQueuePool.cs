@@ -31,8 +31,12 @@ namespace LANRETO.Custom
 
         public void AddThreadQueue(object bookId)
         {
-            queueThread.Add(bookId.ToString());
-            StartThread();
+            // 与结束、停止下载的线程使用同一把锁
+            lock (activeThread)
+            {
+                queueThread.Add(bookId.ToString());
+                StartThread();
+            }
         }
 
         public void StartThread()
