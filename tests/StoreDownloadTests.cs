@@ -86,6 +86,11 @@ namespace LANRETO.Tests
             {
                 UiThread.Invoke(() => store.loadData(0));
                 AppFixture.waitFor(() => UiThread.Invoke(() => store.retrylayer != null && store.retrylayer.Visible), "重试层");
+                //再次失败: 新的重试层取代上一个
+                retryLayer first = store.retrylayer;
+                UiThread.Invoke(() => store.loadData(0));
+                AppFixture.waitFor(() => UiThread.Invoke(() => store.retrylayer != first && store.retrylayer.Visible), "第二个重试层");
+                Assert.Single(UiThread.Invoke(() => store.Controls.OfType<retryLayer>().ToList()));
             }
             finally { ServiceDataCore.server_domain = domain; }
             Assert.Equal("数据加载失败,请检查网络后重试", store.retrylayer.Message);

@@ -117,8 +117,9 @@ namespace LANRETO
         {
             // Hides the loading overlay so the failure overlay is never shown on top of it.
             HideLoading();
-            // Clearing the field first means every call builds a fresh retry layer rather than
-            // reusing the last one.
+            // Every call builds a fresh retry layer rather than reusing the last one, which is
+            // removed from the form and released first.
+            if (retrylayer != null) retrylayer.Dispose();
             retrylayer = null;
             if (retrylayer == null)
             {
