@@ -71,9 +71,7 @@ namespace LANRETO
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
-            }
-            finally
-            {
+                // 任务未能启动: 没有后续任务来清除运行状态
                 this.Running = false;
             }
         }
@@ -103,9 +101,7 @@ namespace LANRETO
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
-            }
-            finally
-            {
+                // 任务未能启动: 没有后续任务来清除运行状态
                 this.Running = false;
             }
         }
