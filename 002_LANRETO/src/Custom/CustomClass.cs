@@ -122,6 +122,7 @@ namespace LANRETO.Custom
 
         protected override void OnSorted(EventArgs e)
         {
+            base.OnSorted(e);
             //ClearSelection（）可以用于取消datagridview中被选定的所有行
             this.ClearSelection();
         }
@@ -225,7 +226,7 @@ namespace LANRETO.Custom
             labelRt.X += cellBounds.Width - labelRt.Width - 4;
             labelRt.Y += (cellBounds.Height - labelRt.Height) / 2 - 1;
 
-            Brush brush = new SolidBrush(Color);
+            using Brush brush = new SolidBrush(Color);
             graphics.FillRectangle(brush, labelRt);
             graphics.DrawRectangle(Pens.White, labelRt);
 
@@ -278,8 +279,8 @@ namespace LANRETO.Custom
                 if (this.Image != value)
                 {
                     this.imageValue = value;
-                    // value must not be null, because its Size is read here.
-                    this.imageSize = value.Size;
+                    // null clears the image.
+                    this.imageSize = value?.Size ?? Size.Empty;
                     if (this.InheritedStyle != null)
                     {
                         Padding inheritedPadding = this.InheritedStyle.Padding;

@@ -53,8 +53,8 @@ namespace LANRETO.Custom
                 if (this.imageValue != value)
                 {
                     this.imageValue = value;
-                    // value must not be null, because its Size is read here.
-                    this.imageSize = value.Size;
+                    // null clears the image.
+                    this.imageSize = value?.Size ?? Size.Empty;
                 }
             }
         }

@@ -76,9 +76,10 @@ namespace LANRETO.Custom
             panelBg.Width = this.Width;
             panelBg.Height = this.Height;
             label.Text = Message;
-            Graphics g = label.CreateGraphics();
+            using Graphics g = label.CreateGraphics();
+            using Font font = new Font("宋体", 9F);
             //测试文字宽度
-            SizeF size = g.MeasureString(label.Text, new Font("宋体", 9F));
+            SizeF size = g.MeasureString(label.Text, font);
             // The width is the measured text width plus 16 px of padding. The height is fixed at
             // 24.
             label.Size = (new Size((int)size.Width + 16, 24));

@@ -83,8 +83,9 @@ namespace LANRETO.Custom
             panelBg.Width = this.Width;
             panelBg.Height = this.Height;
 
-            Graphics g = label.CreateGraphics();
-            var siz=g.MeasureString(label.Text, new Font("宋体", 9));
+            using Graphics g = label.CreateGraphics();
+            using Font font = new Font("宋体", 9);
+            var siz=g.MeasureString(label.Text, font);
             // Measured width plus 16 of padding, with a fixed height of 24. A text 150.4 wide
             // gives 166.
             label.Size=new System.Drawing.Size((int)siz.Width+16,24);
