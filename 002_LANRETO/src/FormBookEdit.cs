@@ -81,10 +81,10 @@ namespace LANRETO
             if (affectedRows > 0)
             {
                 //针对选中的结点，更改nativeBookTable里的nativecid
-                for (int i = 0; i < affectedRows; ++i)
+                for (int i = 0; i < books.Length; ++i)
                 {
-                    // Ids are taken from checkStr by position, one for each affected row.
-                    DataRow dataRow = UtilsData.findDataRow(checkStr.Split(',')[i], nativeBookTable);
+                    // Every checked id is looked up; one with no local row is passed over.
+                    DataRow dataRow = UtilsData.findDataRow(books[i], nativeBookTable);
                     if (dataRow != null)
                     {
                         dataRow["nativecid"] = comboBoxEx1.SelectedValue;
