@@ -26,7 +26,7 @@ namespace LANRETOUpdate
                 if (process.Id != current.Id)//不同进程
                 {
                     //Assembly.GetExecutingAssembly().Location程序集位置  将字符 '/ '和 '\ ' 互换之后   比较是否是一个进程
-                    if (Assembly.GetExecutingAssembly().Location.Replace("/ ", "\\ ") == current.MainModule.FileName)
+                    if (Assembly.GetExecutingAssembly().Location.Replace("/ ", "\\ ") == process.MainModule.FileName)
                     {
                             return process;
                     }

@@ -82,7 +82,7 @@ namespace LANRETO
                 if (process.Id != current.Id)
                 {
                     //如果进程的ID不等于当前运行的ID
-                    if (System.Reflection.Assembly.GetExecutingAssembly().Location.Replace("/ ", "\\ ") == current.MainModule.FileName)
+                    if (System.Reflection.Assembly.GetExecutingAssembly().Location.Replace("/ ", "\\ ") == process.MainModule.FileName)
                     {
                         //那么就返回这个进程
                         return process;
