@@ -48,7 +48,7 @@ namespace LANRETOUpdate
                 bool isDone = false;
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(file_path);
                 request.ProtocolVersion = HttpVersion.Version10;
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 int progress = 0;
                 long totalsize = response.ContentLength;
                 if (process_update.InvokeRequired)
@@ -64,8 +64,8 @@ namespace LANRETOUpdate
                 {
                     Directory.CreateDirectory(appPath + "/Update");
                 }
-                Stream stream1 = response.GetResponseStream();
-                Stream stream2 = new FileStream(appPath + "/Update/ver" + ver_str + ".zip", FileMode.Create);
+                using Stream stream1 = response.GetResponseStream();
+                using Stream stream2 = new FileStream(appPath + "/Update/ver" + ver_str + ".zip", FileMode.Create);
                 long tmpCurrentSize = 0;
                 byte[] buffer = new byte[40960];
                 while (!isDone)
@@ -89,7 +89,8 @@ namespace LANRETOUpdate
                     stream2.Write(buffer, 0, i);
                     tmpCurrentSize = i + tmpCurrentSize;
                     progress = (int)Math.Round(Math.Round((float)tmpCurrentSize / (float)totalsize, 2) * 100, 0);
-                    if (progress > 100)
+                    //服务器未给出长度(-1)时没有进度可报
+                    if (progress > 100 || totalsize <= 0)
                         continue;
                     if (lbl_ver.InvokeRequired)
                     {
@@ -193,7 +194,7 @@ namespace LANRETOUpdate
         private delegate void initProcessDelegate(int maxValue);
         private void initProcess(int maxValue)
         {
-            process_update.Maximum = maxValue;
+            process_update.Maximum = Math.Max(maxValue, 0);
             process_update.Value = 0;
         }
         private void Form1_Shown(object sender, EventArgs e)
@@ -372,7 +373,7 @@ namespace LANRETOUpdate
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start("iexplore.exe", "http://www.vendor.example");
+            System.Diagnostics.Process.Start("http://www.vendor.example");
         }
     }
 }

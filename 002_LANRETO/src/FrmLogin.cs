@@ -147,7 +147,7 @@ namespace LANRETO
 
         private void dSkinButton1_Click(object sender, EventArgs e)
         {
-            Process.Start("IEXPLORE.EXE", ServiceDataCore.server_domain + "/?act=forgot");
+            Process.Start(ServiceDataCore.server_domain + "/?act=forgot");
         }
 
         protected override void Dispose(bool disposing)
