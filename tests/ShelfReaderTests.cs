@@ -82,11 +82,15 @@ namespace LANRETO.Tests
         private static FormBookEdit openMove(FormBookShelf shelf)
         {
             click(shelf, "btn_edit");
-            foreach (int id in new[] { 1001, 1002 })
+            // 勾选与点击同在一次界面调用里, 其间到达的列表刷新不会清掉勾选
+            UiThread.Post(() =>
             {
-                call(shelf, "dgv_book_CellContentClick", null, new DataGridViewCellEventArgs(0, shelfRow(shelf, id)));
-            }
-            UiThread.Post(() => get<Button>(shelf, "btn_move").PerformClick());
+                foreach (int id in new[] { 1001, 1002 })
+                {
+                    call(shelf, "dgv_book_CellContentClick", null, new DataGridViewCellEventArgs(0, shelfRow(shelf, id)));
+                }
+                get<Button>(shelf, "btn_move").PerformClick();
+            });
             return opened<FormBookEdit>("移动");
         }
 
@@ -102,7 +106,8 @@ namespace LANRETO.Tests
 
             // 取消
             click(openMove(shelf), "btn_cancel");
-            AppFixture.waitFor(() => text(shelf, "btn_edit") == "编辑", "退出编辑");
+            // 取消后列表重新加载, 勾选随之清空
+            AppFixture.waitFor(() => text(shelf, "btn_edit") == "编辑" && UiThread.Invoke(() => get<DataGridView>(shelf, "dgv_book").Rows.Cast<DataGridViewRow>().All(r => !(bool)r.Cells[0].Value)), "退出编辑");
             Assert.Equal(from, cidOf(1001));
 
             FormBookEdit edit = openMove(shelf);
@@ -269,8 +274,11 @@ namespace LANRETO.Tests
 
             // 删除勾选的
             click(marks, "btn_edit");
-            call(marks, "dgv_bookmark_CellContentClick", dgv, new DataGridViewCellEventArgs(0, markRow(marks, first)));
-            click(marks, "btn_delete");
+            UiThread.Invoke(() =>
+            {
+                call(marks, "dgv_bookmark_CellContentClick", dgv, new DataGridViewCellEventArgs(0, markRow(marks, first)));
+                click(marks, "btn_delete");
+            });
             UiThread.waitMessage("确定删除所选");
             AppFixture.waitFor(() => markRow(marks, first) < 0, "删除勾选");
             Assert.Equal(0, count("bookmarklist", "bookid=@v", 1005));

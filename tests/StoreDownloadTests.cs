@@ -123,11 +123,15 @@ namespace LANRETO.Tests
             Assert.Equal(new[] { "未下载", "下载" }, new[] { column(grid, 5)[row], column(grid, 6)[row] });
             click(marks, "btn_collect");
             CheckBox all = get<CheckBox>(marks, "chk2");
-            UiThread.Invoke(() => { all.Checked = true; call(marks, "checkBox2_Click", all, EventArgs.Empty); });
-            Assert.All(column(grid, 0), v => Assert.Equal("True", v));
-            UiThread.Invoke(() => { all.Checked = false; call(marks, "checkBox2_Click", all, EventArgs.Empty); });
-            call(marks, "dgv_collect_CellContentClick", grid, new DataGridViewCellEventArgs(0, Array.IndexOf(column(grid, 8), "1008")));
-            click(marks, "btn_delCollect");
+            //勾选与读取、点击同在一次界面调用里, 其间到达的列表刷新不会清掉勾选
+            Assert.All(UiThread.Invoke(() => { all.Checked = true; call(marks, "checkBox2_Click", all, EventArgs.Empty); return column(grid, 0); }), v => Assert.Equal("True", v));
+            UiThread.Invoke(() =>
+            {
+                all.Checked = false;
+                call(marks, "checkBox2_Click", all, EventArgs.Empty);
+                call(marks, "dgv_collect_CellContentClick", grid, new DataGridViewCellEventArgs(0, Array.IndexOf(column(grid, 8), "1008")));
+                click(marks, "btn_delCollect");
+            });
             AppFixture.waitFor(() => !column(grid, 8).Contains("1008"), "删除勾选的");
             Assert.Equal(0, exec("select count(*) from collectlist where bookid=@p0", 1008));
             //内存中的收藏表同步: 删去的是1008这一行
