@@ -745,7 +745,7 @@ namespace LANRETO
                             // The inserted row is read back and added to Global.downloadTable
                             // before the queue starts, so the next click and the state lookups
                             // find it.
-                            Global.downloadTable.Rows.Add(SQLiteDBHelper.ExecuteDataTable("select * from downloadlist where bookid=" + bookId, null).Rows[0].ItemArray);
+                            lock (Global.downloadTable) Global.downloadTable.Rows.Add(SQLiteDBHelper.ExecuteDataTable("select * from downloadlist where bookid=" + bookId, null).Rows[0].ItemArray);
                             //触发下载功能
                             Global.queuePool.AddThreadQueue(bookId);
                             Global.queuePool.checkThreadState(bookId);

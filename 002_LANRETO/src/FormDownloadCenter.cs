@@ -62,26 +62,28 @@ namespace LANRETO
                 return;
             }
             setEmptyLayerHide();
-            // 下载线程会增删行, 先取一份
-            DataRow[] rows = dt.Select();
-            for (int i = 0; i < rows.Length; i++)
+            // 下载线程会增删行, 读表时按表加锁(同 UtilsData)
+            lock (dt)
             {
-                DataGridViewRow dgvr = new DataGridViewRow();
-                dgvr.Height = 30;
-                TextAndImageCell tt = new TextAndImageCell();
-                tt.Value = rows[i]["name"];
-                tt.Image = Utils.getBookType(rows[i]["typeid"]);
-                dgvr.Cells.Add(tt);
-                DataGridViewTextBoxCell tt2 = new DataGridViewTextBoxCell();
-                tt2.Value = rows[i]["size"];
-                dgvr.Cells.Add(tt2);
-                DataGridViewTextBoxCell tt3 = new DataGridViewTextBoxCell();
-                dgvr.Cells.Add(tt3);
-                DataGridViewTextBoxCell tt4 = new DataGridViewTextBoxCell();
-                tt4.Value = rows[i]["bookid"];
-                dgvr.Cells.Add(tt4);
-                dgv_download.Rows.Add(dgvr);
-                setStateCell(dgvr, rows[i]["bookid"], rows[i]["state"]);
+                for (int i = 0; i < dt.Rows.Count; i++)
+                {
+                    DataGridViewRow dgvr = new DataGridViewRow();
+                    dgvr.Height = 30;
+                    TextAndImageCell tt = new TextAndImageCell();
+                    tt.Value = dt.Rows[i]["name"];
+                    tt.Image = Utils.getBookType(dt.Rows[i]["typeid"]);
+                    dgvr.Cells.Add(tt);
+                    DataGridViewTextBoxCell tt2 = new DataGridViewTextBoxCell();
+                    tt2.Value = dt.Rows[i]["size"];
+                    dgvr.Cells.Add(tt2);
+                    DataGridViewTextBoxCell tt3 = new DataGridViewTextBoxCell();
+                    dgvr.Cells.Add(tt3);
+                    DataGridViewTextBoxCell tt4 = new DataGridViewTextBoxCell();
+                    tt4.Value = dt.Rows[i]["bookid"];
+                    dgvr.Cells.Add(tt4);
+                    dgv_download.Rows.Add(dgvr);
+                    setStateCell(dgvr, dt.Rows[i]["bookid"], dt.Rows[i]["state"]);
+                }
             }
         }
 
