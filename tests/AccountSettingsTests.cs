@@ -12,7 +12,7 @@ using static LANRETO.Tests.AppFixture;
 namespace LANRETO.Tests
 {
     /// <summary>
-    /// 账号与设置(M9, M11): 登录、注册、扫码登录、用户中心、网络测试、存储目录, 经各窗体自己的按钮处理
+    /// 账号与设置: 登录、注册、扫码登录、用户中心、网络测试、存储目录, 经各窗体自己的按钮处理
     /// </summary>
     [Collection("app")]
     public class AccountSettingsTests : IDisposable

@@ -11,7 +11,7 @@ using static LANRETO.Tests.AppFixture;
 namespace LANRETO.Tests
 {
     /// <summary>
-    /// 书架、阅读和书签(M6-M8): 在显示着的主窗体上, 经程序自己的按钮和事件处理, 用下载来的书籍
+    /// 书架、阅读和书签: 在显示着的主窗体上, 经程序自己的按钮和事件处理, 用下载来的书籍
     /// </summary>
     [Collection("app")]
     public class ShelfReaderTests

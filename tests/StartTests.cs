@@ -9,7 +9,7 @@ using static LANRETO.Tests.AppFixture;
 namespace LANRETO.Tests
 {
     /// <summary>
-    /// 启动(M1)和界面线程的异常(M12)
+    /// 启动和界面线程的异常
     /// </summary>
     [Collection("app")]
     public class StartTests : IDisposable

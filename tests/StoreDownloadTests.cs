@@ -14,7 +14,7 @@ using static LANRETO.Tests.AppFixture;
 namespace LANRETO.Tests
 {
     /// <summary>
-    /// 书城、收藏、下载、下载中心和会员提示(M2-M5、M10), 在显示着的主窗体上
+    /// 书城、收藏、下载、下载中心和会员提示, 在显示着的主窗体上
     /// </summary>
     [Collection("app")]
     public class StoreDownloadTests
