@@ -19,10 +19,10 @@ namespace LANRETOUpdate
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
             this.panelEx1 = new System.Windows.Forms.Panel();
-            this.dSkinButton2 = new System.Windows.Forms.Button();
-            this.dSkinButton1 = new System.Windows.Forms.Button();
+            this.btn_close = new System.Windows.Forms.Button();
+            this.btn_ok = new System.Windows.Forms.Button();
             this.labelX1 = new System.Windows.Forms.Label();
-            this.process_update = new System.Windows.Forms.ProgressBar();
+            this.progress_update = new System.Windows.Forms.ProgressBar();
             this.lbl_desc = new System.Windows.Forms.Label();
             this.lbl_ver = new System.Windows.Forms.Label();
             this.linkLabel1 = new System.Windows.Forms.LinkLabel();
@@ -33,10 +33,10 @@ namespace LANRETOUpdate
             // 
             this.panelEx1.BackColor = System.Drawing.Color.Transparent;
             this.panelEx1.Controls.Add(this.linkLabel1);
-            this.panelEx1.Controls.Add(this.dSkinButton2);
-            this.panelEx1.Controls.Add(this.dSkinButton1);
+            this.panelEx1.Controls.Add(this.btn_close);
+            this.panelEx1.Controls.Add(this.btn_ok);
             this.panelEx1.Controls.Add(this.labelX1);
-            this.panelEx1.Controls.Add(this.process_update);
+            this.panelEx1.Controls.Add(this.progress_update);
             this.panelEx1.Controls.Add(this.lbl_desc);
             this.panelEx1.Controls.Add(this.lbl_ver);
             this.panelEx1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -46,29 +46,29 @@ namespace LANRETOUpdate
             this.panelEx1.TabIndex = 0;
             this.panelEx1.Paint += new System.Windows.Forms.PaintEventHandler(this.panelEx1_Paint);
             // 
-            // dSkinButton2
+            // btn_close
             // 
-            this.dSkinButton2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.dSkinButton2.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.dSkinButton2.Location = new System.Drawing.Point(205, 185);
-            this.dSkinButton2.Name = "dSkinButton2";
-            this.dSkinButton2.Size = new System.Drawing.Size(85, 25);
-            this.dSkinButton2.TabIndex = 11;
-            this.dSkinButton2.Text = "关闭";
-            this.dSkinButton2.Visible = false;
-            this.dSkinButton2.Click += new System.EventHandler(this.dSkinButton2_Click);
+            this.btn_close.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.btn_close.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.btn_close.Location = new System.Drawing.Point(205, 185);
+            this.btn_close.Name = "btn_close";
+            this.btn_close.Size = new System.Drawing.Size(85, 25);
+            this.btn_close.TabIndex = 11;
+            this.btn_close.Text = "关闭";
+            this.btn_close.Visible = false;
+            this.btn_close.Click += new System.EventHandler(this.btn_close_Click);
             // 
-            // dSkinButton1
+            // btn_ok
             // 
-            this.dSkinButton1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.dSkinButton1.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.dSkinButton1.Location = new System.Drawing.Point(104, 185);
-            this.dSkinButton1.Name = "dSkinButton1";
-            this.dSkinButton1.Size = new System.Drawing.Size(85, 25);
-            this.dSkinButton1.TabIndex = 10;
-            this.dSkinButton1.Text = "确定";
-            this.dSkinButton1.Visible = false;
-            this.dSkinButton1.Click += new System.EventHandler(this.btn_ok_Click);
+            this.btn_ok.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.btn_ok.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.btn_ok.Location = new System.Drawing.Point(104, 185);
+            this.btn_ok.Name = "btn_ok";
+            this.btn_ok.Size = new System.Drawing.Size(85, 25);
+            this.btn_ok.TabIndex = 10;
+            this.btn_ok.Text = "确定";
+            this.btn_ok.Visible = false;
+            this.btn_ok.Click += new System.EventHandler(this.btn_ok_Click);
             // 
             // labelX1
             // 
@@ -78,15 +78,15 @@ namespace LANRETOUpdate
             this.labelX1.TabIndex = 4;
             this.labelX1.Text = "更新补丁下载进度:";
             // 
-            // process_update
+            // progress_update
             // 
-            this.process_update.BackColor = System.Drawing.Color.White;
-            this.process_update.Location = new System.Drawing.Point(19, 48);
-            this.process_update.Name = "process_update";
-            this.process_update.Size = new System.Drawing.Size(346, 23);
-            this.process_update.TabIndex = 3;
-            this.process_update.Text = "10%";
-            this.process_update.Value = 10;
+            this.progress_update.BackColor = System.Drawing.Color.White;
+            this.progress_update.Location = new System.Drawing.Point(19, 48);
+            this.progress_update.Name = "progress_update";
+            this.progress_update.Size = new System.Drawing.Size(346, 23);
+            this.progress_update.TabIndex = 3;
+            this.progress_update.Text = "10%";
+            this.progress_update.Value = 10;
             // 
             // lbl_desc
             // 
@@ -143,10 +143,10 @@ namespace LANRETOUpdate
         private System.Windows.Forms.Panel panelEx1;
         private System.Windows.Forms.Label lbl_ver;
         private System.Windows.Forms.Label lbl_desc;
-        private System.Windows.Forms.ProgressBar process_update;
+        private System.Windows.Forms.ProgressBar progress_update;
         private System.Windows.Forms.Label labelX1;
-        private System.Windows.Forms.Button dSkinButton2;
-        private System.Windows.Forms.Button dSkinButton1;
+        private System.Windows.Forms.Button btn_close;
+        private System.Windows.Forms.Button btn_ok;
         private System.Windows.Forms.LinkLabel linkLabel1;
     }
 }

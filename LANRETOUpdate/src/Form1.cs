@@ -15,7 +15,7 @@ namespace LANRETOUpdate
     public partial class Form1 : Form
     {
         private string appPath;
-        private string file_path;
+        private string file_url;
         private string ver_str;
         private string cur_ver;
         private bool isUpdate = false;
@@ -23,13 +23,13 @@ namespace LANRETOUpdate
         {
             InitializeComponent();
             appPath = Application.StartupPath;
-            string[] s = Environment.GetCommandLineArgs();
-            if (s.Length > 4)
+            string[] args = Environment.GetCommandLineArgs();
+            if (args.Length > 4)
             {
-                file_path = s[1].ToString();
-                lbl_desc.Text = s[2].ToString();
-                ver_str = s[3].ToString();
-                cur_ver = s[4].ToString();
+                file_url = args[1];
+                lbl_desc.Text = args[2];
+                ver_str = args[3];
+                cur_ver = args[4];
                 lbl_ver.Text = "开始下载更新补丁";
                 isUpdate = true;
             }
@@ -37,8 +37,8 @@ namespace LANRETOUpdate
             {
                 lbl_ver.Text = "参数无效,请从图创建筑规范中打开版本更新工具";
                 lbl_ver.ForeColor = Color.Red;
-                dSkinButton1.Visible = true;
-                dSkinButton2.Visible = true;
+                btn_ok.Visible = true;
+                btn_close.Visible = true;
             }
         }
         private void UpdateVersion()
@@ -46,12 +46,12 @@ namespace LANRETOUpdate
             try
             {
                 bool isDone = false;
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(file_path);
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(file_url);
                 request.ProtocolVersion = HttpVersion.Version10;
                 using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 int progress = 0;
                 long totalsize = response.ContentLength;
-                if (process_update.InvokeRequired)
+                if (progress_update.InvokeRequired)
                 {
                     initProcessDelegate ip = new initProcessDelegate(initProcess);
                     Invoke(ip, new object[] { (int)totalsize });
@@ -64,13 +64,13 @@ namespace LANRETOUpdate
                 {
                     Directory.CreateDirectory(appPath + "/Update");
                 }
-                using Stream stream1 = response.GetResponseStream();
-                using Stream stream2 = new FileStream(appPath + "/Update/ver" + ver_str + ".zip", FileMode.Create);
+                using Stream responseStream = response.GetResponseStream();
+                using Stream fileStream = new FileStream(appPath + "/Update/ver" + ver_str + ".zip", FileMode.Create);
                 long tmpCurrentSize = 0;
                 byte[] buffer = new byte[40960];
                 while (!isDone)
                 {
-                    int i = stream1.Read(buffer, 0, buffer.Length);
+                    int i = responseStream.Read(buffer, 0, buffer.Length);
                     if (i <= 0)
                     {
                         isDone = true;
@@ -86,9 +86,9 @@ namespace LANRETOUpdate
                         Thread.Sleep(2000);
                         break;
                     }
-                    stream2.Write(buffer, 0, i);
+                    fileStream.Write(buffer, 0, i);
                     tmpCurrentSize = i + tmpCurrentSize;
-                    progress = (int)Math.Round(Math.Round((float)tmpCurrentSize / (float)totalsize, 2) * 100, 0);
+                    progress = (int)Math.Round(Math.Round((float)tmpCurrentSize / totalsize, 2) * 100, 0);
                     //服务器未给出长度(-1)时没有进度可报
                     if (progress > 100 || totalsize <= 0)
                         continue;
@@ -102,8 +102,8 @@ namespace LANRETOUpdate
                         setLabel("正在下载:" + progress + "%", (int)totalsize, (int)tmpCurrentSize);
                     }
                 }
-                stream2.Close();
-                stream1.Close();
+                fileStream.Close();
+                responseStream.Close();
                 Decompress(appPath + "/Update/ver" + ver_str + ".zip", appPath + "/");
                 if (File.Exists(appPath + "\\Update\\SqlUpdate.xml"))
                 {
@@ -183,19 +183,19 @@ namespace LANRETOUpdate
             lbl_ver.Text = text;
             if (maxValue > 0)
             {
-                process_update.Value = currentValue;
+                progress_update.Value = currentValue;
             }
             if (maxValue == -1)//出错后显示关闭按钮
             {
-                dSkinButton1.Visible = true;
-                dSkinButton2.Visible = true;
+                btn_ok.Visible = true;
+                btn_close.Visible = true;
             }
         }
         private delegate void initProcessDelegate(int maxValue);
         private void initProcess(int maxValue)
         {
-            process_update.Maximum = Math.Max(maxValue, 0);
-            process_update.Value = 0;
+            progress_update.Maximum = Math.Max(maxValue, 0);
+            progress_update.Value = 0;
         }
         private void Form1_Shown(object sender, EventArgs e)
         {
@@ -217,9 +217,9 @@ namespace LANRETOUpdate
         }
 
         #region 解压缩用到的函数
-        public void Compress(List<FileInfo> fileNames, string GzipFileName, int CompressionLevel, int SleepTimer)
+        public void Compress(List<FileInfo> fileNames, string zipFileName, int CompressionLevel, int SleepTimer)
         {
-            using (ZipOutputStream zps = new ZipOutputStream(File.Create(GzipFileName)))
+            using (ZipOutputStream zps = new ZipOutputStream(File.Create(zipFileName)))
             {
                 try
                 {
@@ -263,26 +263,22 @@ namespace LANRETOUpdate
         /// <summary>
         /// 解压文件
         /// </summary>
-        public void Decompress(string GzipFile, string targetPath)
+        public void Decompress(string zipFile, string targetPath)
         {
-            string rootDir = targetPath;
-            if (!Directory.Exists(rootDir))
-                Directory.CreateDirectory(rootDir);
-            string rootDir1 = rootDir;
+            if (!Directory.Exists(targetPath))
+                Directory.CreateDirectory(targetPath);
             byte[] data = new byte[40960];
             int size = 40960;
             ZipEntry theEntry = null;
-            using (ZipInputStream s = new ZipInputStream(File.OpenRead(GzipFile)))
+            using (ZipInputStream s = new ZipInputStream(File.OpenRead(zipFile)))
             {
-                int tmpEntry = 0;
-                long tmpCurrentSize = 0;
                 while ((theEntry = s.GetNextEntry()) != null)
                 {
 
                     if (theEntry.IsDirectory)
                     {
                         //根目录
-                        string dirPath = GetExtractPath(rootDir1, theEntry.Name);
+                        string dirPath = GetExtractPath(targetPath, theEntry.Name);
                         if (!Directory.Exists(dirPath))
                             Directory.CreateDirectory(dirPath);
                     }
@@ -291,7 +287,7 @@ namespace LANRETOUpdate
                         //根目录下的文件名称
                         if (theEntry.Name != String.Empty)
                         {
-                            using (FileStream streamWriter = File.Create(GetExtractPath(rootDir1, theEntry.Name)))
+                            using (FileStream streamWriter = File.Create(GetExtractPath(targetPath, theEntry.Name)))
                             {
                                 while (true)
                                 {
@@ -301,8 +297,6 @@ namespace LANRETOUpdate
                                         break;
                                     }
                                     streamWriter.Write(data, 0, size);
-                                    tmpCurrentSize = size + tmpCurrentSize;
-                                    tmpEntry = (int)Math.Round(Math.Round((float)tmpCurrentSize / (float)theEntry.Size, 2) * 100, 0);
                                 }
                                 streamWriter.Close();
                             }
@@ -335,17 +329,16 @@ namespace LANRETOUpdate
         private int getVersionValue(string versionStr)
         {
             string tmpVersionStr = string.Empty;
-            string tmp1 = versionStr;
-            string[] tmp2 = tmp1.Split('.');
-            for (int i = 0; i < tmp2.Length; i++)
+            string[] parts = versionStr.Split('.');
+            for (int i = 0; i < parts.Length; i++)
             {
-                if (tmp2[i].Length < 2)
+                if (parts[i].Length < 2)
                 {
-                    tmpVersionStr += "0" + tmp2[i];
+                    tmpVersionStr += "0" + parts[i];
                 }
                 else
                 {
-                    tmpVersionStr += tmp2[i];
+                    tmpVersionStr += parts[i];
                 }
             }
             return StrToInt(tmpVersionStr, 0);
@@ -359,14 +352,14 @@ namespace LANRETOUpdate
         }
         private void btn_ok_Click(object sender, EventArgs e)
         {
-            if (!string.IsNullOrEmpty(file_path))
+            if (!string.IsNullOrEmpty(file_url))
             {
                 System.Diagnostics.Process.Start("http://www.vendor.example");
             }
             Environment.Exit(0);
         }
 
-        private void dSkinButton2_Click(object sender, EventArgs e)
+        private void btn_close_Click(object sender, EventArgs e)
         {
             Environment.Exit(0);
         }

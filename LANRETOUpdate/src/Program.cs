@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Security.Principal;
 using System.ServiceProcess;
-using LANRETOUpdate;
 namespace LANRETOUpdate
 {
     static class Program
