@@ -40,7 +40,7 @@ namespace LANRETO
         }
 
         //后台线程方法
-        private bool asycMethed_load()
+        private bool asyncMethod_load()
         {
             try
             {
@@ -55,7 +55,7 @@ namespace LANRETO
         }
 
         //回调主线程
-        private void asycMethedCallback_load(bool isSuccess)
+        private void asyncMethodCallback_load(bool isSuccess)
         {
             this.DialogResult = isSuccess ? DialogResult.OK : DialogResult.Cancel;
             this.Close();
@@ -66,7 +66,7 @@ namespace LANRETO
             //先画出启动画面再加载
             this.Refresh();
             TaskTools taskTools = new TaskTools();
-            taskTools.Run(this, new Func<bool>(this.asycMethed_load), new Action<bool>(this.asycMethedCallback_load));
+            taskTools.Run(this, new Func<bool>(this.asyncMethod_load), new Action<bool>(this.asyncMethodCallback_load));
         }
 
         protected override void Dispose(bool disposing)

@@ -58,7 +58,7 @@ namespace LANRETO
                 }
                 else
                 {
-                    paramObjectOut.isSucsess = true;
+                    paramObjectOut.isSuccess = true;
                 }
             }
             catch (Exception ex)
@@ -71,14 +71,14 @@ namespace LANRETO
         private void FormWXLogin_Shown(object sender, EventArgs e)
         {
             TaskTools taskTools = new TaskTools();
-            taskTools.Run(this, null, new Func<object, object>(this.asycMethed_ticket), new Action<object>(this.asycMethedCallback_ticket));
+            taskTools.Run(this, null, new Func<object, object>(this.asyncMethod_ticket), new Action<object>(this.asyncMethodCallback_ticket));
         }
 
         //后台线程取票据和二维码图片
-        private object asycMethed_ticket(object paramO)
+        private object asyncMethod_ticket(object paramO)
         {
             ParamObjectOut paramObjectOut = getXmlData("&act=wxticket");
-            if (paramObjectOut.isSucsess)
+            if (paramObjectOut.isSuccess)
             {
                 try
                 {
@@ -91,7 +91,7 @@ namespace LANRETO
                 }
                 catch (Exception ex)
                 {
-                    paramObjectOut.isSucsess = false;
+                    paramObjectOut.isSuccess = false;
                     paramObjectOut.errStr = ex.Message;
                 }
             }
@@ -99,10 +99,10 @@ namespace LANRETO
         }
 
         //回调主线程: 显示二维码并开始轮询
-        private void asycMethedCallback_ticket(object param0)
+        private void asyncMethodCallback_ticket(object param0)
         {
             ParamObjectOut paramObjectOut = (ParamObjectOut)param0;
-            if (!paramObjectOut.isSucsess)
+            if (!paramObjectOut.isSuccess)
             {
                 this.lbl_tips.Text = paramObjectOut.errStr;
                 return;
@@ -120,15 +120,15 @@ namespace LANRETO
             }
             this.isChecking = true;
             TaskTools taskTools = new TaskTools();
-            taskTools.Run(this, "&act=wxcheck&ticket=" + Uri.EscapeDataString(this.ticket), new Func<object, object>(this.asycMethed_check), new Action<object>(this.asycMethedCallback_check));
+            taskTools.Run(this, "&act=wxcheck&ticket=" + Uri.EscapeDataString(this.ticket), new Func<object, object>(this.asyncMethod_check), new Action<object>(this.asyncMethodCallback_check));
         }
 
-        private object asycMethed_check(object paramO)
+        private object asyncMethod_check(object paramO)
         {
             return getXmlData((string)paramO);
         }
 
-        private void asycMethedCallback_check(object param0)
+        private void asyncMethodCallback_check(object param0)
         {
             this.isChecking = false;
             ParamObjectOut paramObjectOut = (ParamObjectOut)param0;
@@ -136,7 +136,7 @@ namespace LANRETO
             {
                 return;
             }
-            if (!paramObjectOut.isSucsess)
+            if (!paramObjectOut.isSuccess)
             {
                 this.timer_check.Stop();
                 this.lbl_tips.Text = paramObjectOut.errStr;

@@ -88,12 +88,12 @@ namespace LANRETO
             // p5 is sent as the "sid" value of the catalogue request.
             paramO.p5 = 4;
             TaskTools task = new TaskTools();
-            // asycMethed builds and sends the request and asycMethedCallback parses the reply; the
+            // asyncMethod builds and sends the request and asyncMethodCallback parses the reply; the
             // callback updates the tree, so it must run where the controls may be touched.
-            task.Run(this, paramO, asycMethed, asycMethedCallback);
+            task.Run(this, paramO, asyncMethod, asyncMethodCallback);
         }
 
-        private string asycMethed(object paramO)
+        private string asyncMethod(object paramO)
         {
             // On any exception the empty string is returned, so the callback's XML load fails and
             // the user sees that error.
@@ -114,7 +114,7 @@ namespace LANRETO
             return result;
         }
 
-        private void asycMethedCallback(string result)
+        private void asyncMethodCallback(string result)
         {
             bool isSuccess = false;
             try
@@ -298,10 +298,10 @@ namespace LANRETO
             ParamObject paramO = new ParamObject();
             paramO.p1 = query;
             TaskTools task = new TaskTools();
-            task.Run(this, paramO, asycListMethed, result => bindList(result, page, retryType));
+            task.Run(this, paramO, asyncListMethod, result => bindList(result, page, retryType));
         }
 
-        private string asycListMethed(object paramO)
+        private string asyncListMethod(object paramO)
         {
             string result = string.Empty;
             try

@@ -44,7 +44,7 @@ namespace LANRETO
             this.sourceForm = source;
         }
 
-        private object asycMethed_login(object paramO)
+        private object asyncMethod_login(object paramO)
         {
             ParamObjectOut paramObjectOut = new ParamObjectOut();
             try
@@ -58,7 +58,7 @@ namespace LANRETO
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(stringReader);
                 paramObjectOut.retXmlDoc = xmlDocument;
-                paramObjectOut.isSucsess = true;
+                paramObjectOut.isSuccess = true;
             }
             catch (Exception ex)
             {
@@ -67,11 +67,11 @@ namespace LANRETO
             return paramObjectOut;
         }
 
-        private void asycMethedCallback_login(object param0)
+        private void asyncMethodCallback_login(object param0)
         {
             ParamObjectOut paramObjectOut = (ParamObjectOut)param0;
             this.HideLoading();
-            if (!paramObjectOut.isSucsess)
+            if (!paramObjectOut.isSuccess)
             {
                 System.Windows.Forms.MessageBox.Show(paramObjectOut.errStr);
                 return;
@@ -124,13 +124,13 @@ namespace LANRETO
             paramObjectIn.p1 = text;
             paramObjectIn.p2 = Utils.MD5(text2);
             TaskTools taskTools = new TaskTools();
-            taskTools.Run(this, paramObjectIn, new Func<object, object>(this.asycMethed_login), new Action<object>(this.asycMethedCallback_login));
+            taskTools.Run(this, paramObjectIn, new Func<object, object>(this.asyncMethod_login), new Action<object>(this.asyncMethodCallback_login));
         }
 
         public void WXLogin(ParamObjectIn param0)
         {
             TaskTools taskTools = new TaskTools();
-            taskTools.Run(this, param0, new Func<object, object>(this.asycMethed_login), new Action<object>(this.asycMethedCallback_login));
+            taskTools.Run(this, param0, new Func<object, object>(this.asyncMethod_login), new Action<object>(this.asyncMethodCallback_login));
         }
 
         private void dSkinButton4_Click(object sender, EventArgs e)

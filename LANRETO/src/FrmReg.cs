@@ -59,11 +59,11 @@ namespace LANRETO
             paramObjectIn.p1 = name;
             paramObjectIn.p2 = Utils.MD5(pwd);
             TaskTools taskTools = new TaskTools();
-            taskTools.Run(this, paramObjectIn, new Func<object, object>(this.asycMethed_reg), new Action<object>(this.asycMethedCallback_reg));
+            taskTools.Run(this, paramObjectIn, new Func<object, object>(this.asyncMethod_reg), new Action<object>(this.asyncMethodCallback_reg));
         }
 
         //后台线程注册
-        private object asycMethed_reg(object paramO)
+        private object asyncMethod_reg(object paramO)
         {
             ParamObjectOut paramObjectOut = new ParamObjectOut();
             try
@@ -75,7 +75,7 @@ namespace LANRETO
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(new StringReader(paramObjectOut.retStr));
                 paramObjectOut.retXmlDoc = xmlDocument;
-                paramObjectOut.isSucsess = true;
+                paramObjectOut.isSuccess = true;
             }
             catch (Exception ex)
             {
@@ -85,11 +85,11 @@ namespace LANRETO
         }
 
         //回调主线程
-        private void asycMethedCallback_reg(object param0)
+        private void asyncMethodCallback_reg(object param0)
         {
             ParamObjectOut paramObjectOut = (ParamObjectOut)param0;
             this.HideLoading();
-            if (!paramObjectOut.isSucsess)
+            if (!paramObjectOut.isSuccess)
             {
                 MessageBox.Show(paramObjectOut.errStr, "错误提示");
                 return;

@@ -199,7 +199,7 @@ namespace LANRETO
                     }
                 }
                 paramObject.retStr = retstr;
-                paramObject.isSucsess = true;
+                paramObject.isSuccess = true;
             }
             catch (Exception efwe)
             {
@@ -213,7 +213,7 @@ namespace LANRETO
             // 1001 means the server answered with another body. 1002 means the request threw, for
             // example after the 5000 ms timeout.
             var po = (ParamObjectOut)param0;
-            if (po.isSucsess)
+            if (po.isSuccess)
             {
                 // The body must be exactly "ok". For example, "ok\n" fails with code 1001.
                 if (po.retStr == "ok")

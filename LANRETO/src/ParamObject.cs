@@ -17,7 +17,7 @@ namespace LANRETO
     public class ParamObjectOut
     {
         //是否成功
-        public bool isSucsess;
+        public bool isSuccess;
         //返回的文本
         public string retStr;
         //错误信息
