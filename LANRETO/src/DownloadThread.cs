@@ -19,7 +19,7 @@ namespace LANRETO
      public  int lastPostPercentage; //最后发送的比重
      private DataRow oRowCurrent;  //下载数据信息
      public  bool isFinished = false; //是否完成
-      public string guid = "";//--下载线程标识，以防下载相同bookid时找不到线程
+      public string threadId = "";//--下载线程标识，以防下载相同bookid时找不到线程
       /// <summary>
       /// 启动下载线程
       /// </summary>
@@ -46,9 +46,9 @@ namespace LANRETO
                     paramStr = Utils.setParamData(paramStr);
                     Utils.consoleLog(paramStr);
 
-                    string jsonStr = ServiceDataCore.getWebResponseDataStr(paramStr);
-                    Utils.consoleLog(jsonStr);
-                    StringReader sr = new StringReader(jsonStr);
+                    string xmlStr = ServiceDataCore.getWebResponseDataStr(paramStr);
+                    Utils.consoleLog(xmlStr);
+                    StringReader sr = new StringReader(xmlStr);
                     doc.Load(sr);
                     // State 3 means the user asked to stop. It is checked after each network call
                     // and before each write, so the thread exits quickly. postState(3) saves the
@@ -77,7 +77,7 @@ namespace LANRETO
                     // Create truncates an existing file, so no old tail bytes remain after the new text.
                     FileStream fs = new FileStream(innerPath + "/BookFile/book_" + threadName + "/book.mct", FileMode.Create);
                     StreamWriter wf = new StreamWriter(fs);
-                    wf.Write(jsonStr);
+                    wf.Write(xmlStr);
                     wf.Close();
                     fs.Close();
 
@@ -105,7 +105,7 @@ namespace LANRETO
                     // including that id was finished before. Entries are skipped until that id is
                     // seen, and downloading starts with the entry after it. If the id is no longer
                     // in the list, every entry is skipped, and the item is still reported done.
-                    bool isflag = last_breifId > 0; //第一个报事标志，存在则跳过
+                    bool isSkipping = last_breifId > 0; //第一个报事标志，存在则跳过
                     for (int i = 0; i < nodes.Count; i++)
                     {
                         if (getBookState() == 3)
@@ -113,11 +113,11 @@ namespace LANRETO
                             postState(3); //停止报事
                             return;
                         }
-                        if (isflag)
+                        if (isSkipping)
                         {
                             if (last_breifId == Utils.StrToInt(nodes[i].Attributes["id"].Value))
                             {
-                                isflag = false;
+                                isSkipping = false;
                             } 
                         }
                         else
@@ -126,10 +126,10 @@ namespace LANRETO
                             {
                                 string paramDetailStr = "&act=getcrieriondetail&sid=" + nodes[i].Attributes["id"].Value;
                                 paramDetailStr = Utils.setParamData(paramDetailStr);
-                                string jsonBriefStr = ServiceDataCore.getWebResponseDataStr(paramDetailStr);
+                                string xmlBriefStr = ServiceDataCore.getWebResponseDataStr(paramDetailStr);
 
                                 XmlDocument docDetail = new XmlDocument();
-                                StringReader srdetail = new StringReader(jsonBriefStr);
+                                StringReader srdetail = new StringReader(xmlBriefStr);
                                 docDetail.Load(srdetail);
                                 if (getBookState() == 3)
                                 {
@@ -191,8 +191,7 @@ namespace LANRETO
                                                 break;//读完啦
                                             }
 
-                                            byte b = (byte)r;
-                                            mciBytes.Add(b);
+                                            mciBytes.Add((byte)r);
                                             if (getBookState() == 3)
                                             {
                                                 postState(3); //停止报事
@@ -212,7 +211,7 @@ namespace LANRETO
                                 //批注保存完毕
                                 FileStream fs2 = new FileStream(bookFilePath(innerPath + "/BookFile/book_" + threadName, "breif_" + nodes[i].Attributes["id"].Value + ".mct"), FileMode.Create);
                                 StreamWriter wf2 = new StreamWriter(fs2);
-                                wf2.Write(jsonBriefStr);
+                                wf2.Write(xmlBriefStr);
                                 wf2.Close();
                                 fs2.Close();
                                 if (getBookState() == 3)
@@ -255,9 +254,9 @@ namespace LANRETO
                     //获取mct文件信息只；
                    string paramPdfStr = "&act=getcrierionpath&sid=" + bookId;
                    paramPdfStr = Utils.setParamData(paramPdfStr);
-                   string jsonPdfBriefStr = ServiceDataCore.getWebResponseDataStr(paramPdfStr);
+                   string xmlPdfBriefStr = ServiceDataCore.getWebResponseDataStr(paramPdfStr);
                     
-                    StringReader srPdf = new StringReader(jsonPdfBriefStr);
+                    StringReader srPdf = new StringReader(xmlPdfBriefStr);
                     XmlDocument xmlDocPdf = new XmlDocument();
                     xmlDocPdf.Load(srPdf);
                     if (getBookState() == 3)
@@ -424,8 +423,8 @@ namespace LANRETO
                     Utils.consoleLog(paramZts);
 
                     paramZts = Utils.setParamData(paramZts);
-                    string jsonZtsStr = ServiceDataCore.getWebResponseDataStr(paramZts);
-                    StringReader srZts = new StringReader(jsonZtsStr);
+                    string xmlZtsStr = ServiceDataCore.getWebResponseDataStr(paramZts);
+                    StringReader srZts = new StringReader(xmlZtsStr);
                     XmlDocument docZts = new XmlDocument();
                     docZts.Load(srZts);
                     if (getBookState() == 3)
@@ -450,14 +449,14 @@ namespace LANRETO
 
                     FileStream fs = new FileStream(innerPath + "/BookFile/book_" + threadName + "/book.mct", FileMode.Create);
                     StreamWriter wf = new StreamWriter(fs);
-                    wf.Write(jsonZtsStr);
+                    wf.Write(xmlZtsStr);
                     wf.Close();
                     fs.Close();
              
                     string last_breifId = oRowCurrent["last_breifId"].ToString();
                      // Topic packages resume by image name rather than by a number. Any non-empty
                      // stored name turns on skipping until that name is passed.
-                     bool isflag = string.IsNullOrEmpty(last_breifId) ? false : true; //第一个报事标志，存在则跳过
+                     bool isSkipping = !string.IsNullOrEmpty(last_breifId); //第一个报事标志，存在则跳过
 
                     //从详细i-station解析，imgnode的src
                     XmlNodeList zts_imgnodes = docZts.SelectSingleNode("root").SelectNodes("//imgnode");
@@ -470,11 +469,11 @@ namespace LANRETO
                             postState(3); //停止报事
                             return;
                         }
-                        if (isflag)
+                        if (isSkipping)
                         {
                             if (last_breifId == zts_imgnodes[i].Attributes["name"].Value)
                             {
-                                isflag = false;
+                                isSkipping = false;
                             } 
                         }
                         else
@@ -514,8 +513,7 @@ namespace LANRETO
                                     break;//读完啦
                                 }
 
-                                byte b = (byte)r;
-                                mciBytes.Add(b);
+                                mciBytes.Add((byte)r);
                                 if (getBookState() == 3)
                                 {
                                     postState(3); //停止报事
@@ -695,8 +693,7 @@ namespace LANRETO
         }
         private int getBookState()
         {
-            int state = Utils.StrToInt(oRowCurrent["state"]);
-            return state;
+            return Utils.StrToInt(oRowCurrent["state"]);
         }
         private void postDelegate(object param1,object param2,object param3)
         {

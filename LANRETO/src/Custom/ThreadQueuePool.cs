@@ -46,14 +46,14 @@ namespace LANRETO.Custom
             if (queueThread.Count > 0&& activeThread.Count<MaxRunThreadNumber)
             {
                     String bookId = queueThread.First();
-                    DownloadThread classCase = new DownloadThread();
-                    Thread oThread = new Thread(new ParameterizedThreadStart(classCase.DownloadBook));
+                    DownloadThread downloadThread = new DownloadThread();
+                    Thread oThread = new Thread(new ParameterizedThreadStart(downloadThread.DownloadBook));
                     oThread.Name = bookId;
                     oThread.IsBackground = true;// 是否为后台线程?
                     oThread.Start(bookId);
                     // ManagedThreadId is read only after Start, so DownloadBook can begin before
-                    // guid is set.
-                    classCase.guid = oThread.ManagedThreadId.ToString();
+                    // threadId is set.
+                    downloadThread.threadId = oThread.ManagedThreadId.ToString();
                     // The id moves from the queue to the active list only after its thread has
                     // started.
                     queueThread.Remove(bookId);
