@@ -406,7 +406,7 @@ namespace LANRETO
         }
         #endregion
         //更改表格中下载指示器状态
-        private void setDownloadCell(object bookid,  object state,object percernt) {
+        private void setDownloadCell(object bookid,  object state,object percent) {
             int rowIndex=-1;
             for(int i=0;i<dgv_collect.Rows.Count;i++)
             {
@@ -424,15 +424,15 @@ namespace LANRETO
             // Index 6 is the action button cell and 5 the state text cell, following the column
             // order in initDataGridViewCollect.
             DataGridViewActionButtonCell btnCell = (DataGridViewActionButtonCell)dgv_collect.Rows[rowIndex].Cells[6];
-            DataGridViewTextBoxCell text = (DataGridViewTextBoxCell)dgv_collect.Rows[rowIndex].Cells[5];
+            DataGridViewTextBoxCell stateCell = (DataGridViewTextBoxCell)dgv_collect.Rows[rowIndex].Cells[5];
 
             StateInfo stateInfo = UtilsGrid.GetStateInfo(bookid, state);
             btnCell.textModify = stateInfo.ButtonText;
-            text.Style.ForeColor = stateInfo.StateColor;
+            stateCell.Style.ForeColor = stateInfo.StateColor;
             // The button is always re-enabled here, so a progress update ends the "等待" lock that
             // clickDownloadBtn sets.
             btnCell.enabledModify = true;
-            text.Value=stateInfo.StateText;
+            stateCell.Value=stateInfo.StateText;
             
             // Only the button cell is invalidated; the text cell repaints because its Value
             // changes.
@@ -508,17 +508,17 @@ namespace LANRETO
         {
             // Sids are collected from column 5 of checked rows. The (bool) casts rely on each row
             // being set false when bound.
-            List<string> senderList = new List<string>();
+            List<string> sidList = new List<string>();
             for (int i = 0; i < dgv_bookmark.Rows.Count; i++)
             {
                 DataGridViewCheckBoxCell cell = dgv_bookmark.Rows[i].Cells[0] as DataGridViewCheckBoxCell;
                 if ((bool)cell.Value)
                 {
-                    senderList.Add(dgv_bookmark.Rows[i].Cells[5].Value.ToString());
+                    sidList.Add(dgv_bookmark.Rows[i].Cells[5].Value.ToString());
                 }
 
             }
-            if (senderList.Count == 0)
+            if (sidList.Count == 0)
             {
                 MessageBox.Show("当前未选择数据,请选择数据后重试");
                 return;
@@ -529,10 +529,10 @@ namespace LANRETO
                 {
                     // One parameterised delete per sid, with no transaction, so an exception part
                     // way leaves the earlier rows deleted.
-                    for (int i = 0; i < senderList.Count; i++)
+                    for (int i = 0; i < sidList.Count; i++)
                     {
                         string sql = "delete from bookmarklist where sid =@sid";
-                        SQLiteDBHelper.ExecuteNonQuery(sql, new SQLiteParameter[] { new SQLiteParameter("@sid", senderList[i]) });
+                        SQLiteDBHelper.ExecuteNonQuery(sql, new SQLiteParameter[] { new SQLiteParameter("@sid", sidList[i]) });
                     }
                     
                     // The reload is async; the grid refreshes after the query finishes, and edit
@@ -563,16 +563,16 @@ namespace LANRETO
               // sid comes from Utils.StrToInt, so the concatenated value is always an integer.
               string sql = "select bookid,breifid from bookmarklist where sid="+sid;
               int bookId = 0;
-              int bookBrifId = 0;
+              int bookBreifId = 0;
               DataTable dt = SQLiteDBHelper.ExecuteDataTable(sql,null);
               if (dt != null&&dt.Rows.Count>0)
               {
-                  bookId = Utils.StrToInt(SQLiteDBHelper.ExecuteDataTable(sql, null).Rows[0][0]);
-                  bookBrifId = Utils.StrToInt(SQLiteDBHelper.ExecuteDataTable(sql, null).Rows[0][1]);
+                  bookId = Utils.StrToInt(dt.Rows[0][0]);
+                  bookBreifId = Utils.StrToInt(dt.Rows[0][1]);
               }
               // Clears the button's hover paint before the reader opens.
               btnCell.rePaintLeave(e.RowIndex);
-              formMain.ShowReader(bookId, bookBrifId);//书籍打开方式 书签
+              formMain.ShowReader(bookId, bookBreifId);//书籍打开方式 书签
             }
             if (DataGridViewActionButtonCell.IsDeleteButtonClick(sender, e))
             {
@@ -688,14 +688,14 @@ namespace LANRETO
 
                     int bookId = Utils.StrToInt(dgv_collect.Rows[rowIndex].Cells[8].Value);
                     DataRow nativeRow = UtilsData.findDataRow(bookId, Global.nativeBookTable);
-                    DataRow templet = UtilsData.findDataRow(bookId, Global.downloadTable);
+                    DataRow downloadRow = UtilsData.findDataRow(bookId, Global.downloadTable);
                     if (nativeRow!=null&&Utils.ExistBook(bookId))
                     {
                         bookState = 5;
                     }
-                    if (templet != null)
+                    if (downloadRow != null)
                     {
-                        bookState = Utils.StrToInt(templet["state"]);
+                        bookState = Utils.StrToInt(downloadRow["state"]);
                     }
                     // No download record and not on disk: a membership check runs first, then a
                     // new download starts.
@@ -711,19 +711,18 @@ namespace LANRETO
                             btnCell.enabledModify = false;
                             btnCell.textModify = "等待";
                             dgv_collect.InvalidateCell(btnCell);
-                            string sql = "select * from collectlist where bookid=" + bookId;
                             // The favourite row comes from Global.collectTable, which
                             // btn_delCollect_Click keeps in step when rows are deleted.
-                            DataRow templetCollect = UtilsData.findDataRow(bookId, Global.collectTable);
+                            DataRow collectRow = UtilsData.findDataRow(bookId, Global.collectTable);
                             DownLoadModel model = new DownLoadModel();
-                            model.bookId = Utils.StrToInt(templetCollect["bookid"]);
-                            model.catalogid = Utils.StrToInt(templetCollect["catalogid"]);
-                            model.name = templetCollect["name"].ToString();
-                            model.version = templetCollect["version"].ToString();
-                            model.size = templetCollect["size"].ToString();
-                            model.typeId = Utils.StrToInt(templetCollect["typeId"]);
+                            model.bookId = Utils.StrToInt(collectRow["bookid"]);
+                            model.catalogid = Utils.StrToInt(collectRow["catalogid"]);
+                            model.name = collectRow["name"].ToString();
+                            model.version = collectRow["version"].ToString();
+                            model.size = collectRow["size"].ToString();
+                            model.typeId = Utils.StrToInt(collectRow["typeId"]);
                             //插入下载列表
-                            sql = "insert into downloadlist (imgsrc,catalogid,version,downloaddate,updatedate,state,last_breifId,last_imgId,percentage,name,bookid,typeid,ccatalogid,size,createdate) values (@imgsrc,@catalogid,@version,@downloaddate,@updatedate,@state,@last_breifId,@last_imgId,@percentage,@name,@bookid,@typeid,@ccatalogid,@size,@createdate)";
+                            string sql = "insert into downloadlist (imgsrc,catalogid,version,downloaddate,updatedate,state,last_breifId,last_imgId,percentage,name,bookid,typeid,ccatalogid,size,createdate) values (@imgsrc,@catalogid,@version,@downloaddate,@updatedate,@state,@last_breifId,@last_imgId,@percentage,@name,@bookid,@typeid,@ccatalogid,@size,@createdate)";
                             SQLiteParameter[] param = new SQLiteParameter[]{new SQLiteParameter("@imgsrc", ""),
                                 new SQLiteParameter("@catalogid", model.catalogid),
                                 new SQLiteParameter("@version", model.version),
@@ -885,7 +884,7 @@ namespace LANRETO
         }
 
         //下载线程状态改变 刷新界面
-        public delegate void setDownloadCenterProcessDelagate(object bookid,  object text,  object state);
+        public delegate void setDownloadCenterProcessDelegate(object bookid,  object text,  object state);
         /// <summary>
         /// Called from download threads. BeginInvoke queues the update without blocking the worker.
         /// The arguments are reordered when passed on: text becomes the percent argument and state
@@ -894,7 +893,7 @@ namespace LANRETO
         public void setDownloadCenterProcess(object bookid, object text, object state) {
             if (dgv_collect.InvokeRequired)
             {
-                setDownloadCenterProcessDelagate setDownloadCenterProcessDel = new setDownloadCenterProcessDelagate(setDownloadCenterProcessMethod);
+                setDownloadCenterProcessDelegate setDownloadCenterProcessDel = new setDownloadCenterProcessDelegate(setDownloadCenterProcessMethod);
 
                 this.BeginInvoke(setDownloadCenterProcessDel , bookid, text, state);
             }
@@ -912,19 +911,19 @@ namespace LANRETO
         private void btn_delCollect_Click(object sender, EventArgs e)
         {
             // Collects sids from column 7 of checked rows, and their bookids from column 8.
-            List<string> senderList = new List<string>();
+            List<string> sidList = new List<string>();
             List<string> bookIdList = new List<string>();
             for (int i = 0; i < dgv_collect.Rows.Count; i++)
             {
                 DataGridViewCheckBoxCell cell = dgv_collect.Rows[i].Cells[0] as DataGridViewCheckBoxCell;
                 if ((bool)cell.Value)
                 {
-                    senderList.Add(dgv_collect.Rows[i].Cells[7].Value.ToString());
+                    sidList.Add(dgv_collect.Rows[i].Cells[7].Value.ToString());
                     bookIdList.Add(dgv_collect.Rows[i].Cells[8].Value.ToString());
                 }
 
             }
-            if (senderList.Count == 0)
+            if (sidList.Count == 0)
             {
                 MessageBox.Show("当前未选择数据,请选择数据后重试");
                 return;
@@ -933,11 +932,11 @@ namespace LANRETO
             {
                 if (MessageBox.Show("确定删除所选书籍吗?", "提示", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
-                    for (int i = 0; i < senderList.Count; i++)
+                    for (int i = 0; i < sidList.Count; i++)
                     {
 
                         string sql = "delete from collectlist where sid=@sid";
-                        SQLiteDBHelper.ExecuteNonQuery(sql, new SQLiteParameter[] { new SQLiteParameter("@sid", senderList[i]) });
+                        SQLiteDBHelper.ExecuteNonQuery(sql, new SQLiteParameter[] { new SQLiteParameter("@sid", sidList[i]) });
                         // Also removes the row from the in-memory favourites table so that
                         // clickDownloadBtn no longer finds it.
                         UtilsData.removeDataRow(bookIdList[i], Global.collectTable);

@@ -294,30 +294,30 @@ namespace LANRETO
         //取勾选书籍的bookid
         private List<string> getCheckedBookIds()
         {
-            List<string> senderList = new List<string>();
+            List<string> bookIdList = new List<string>();
             for (int i = 0; i < dgv_book.Rows.Count; i++)
             {
                 if ((bool)(dgv_book.Rows[i].Cells[0] as DataGridViewCheckBoxCell).Value)
                 {
-                    senderList.Add(Utils.StrToInt(dgv_book.Rows[i].Cells[6].Value).ToString());
+                    bookIdList.Add(Utils.StrToInt(dgv_book.Rows[i].Cells[6].Value).ToString());
                 }
             }
-            return senderList;
+            return bookIdList;
         }
         //批量删除
         private void btn_delete_Click(object sender, EventArgs e)
         {
-            List<string> senderList = getCheckedBookIds();
-            if (senderList.Count == 0)
+            List<string> bookIdList = getCheckedBookIds();
+            if (bookIdList.Count == 0)
             {
                 MessageBox.Show("当前未选择数据,请选择数据后重试");
                 return;
             }
             if (MessageBox.Show("确定删除所选书籍吗?", "提示", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
-                for (int i = 0; i < senderList.Count; i++)
+                for (int i = 0; i < bookIdList.Count; i++)
                 {
-                    deleteBook(senderList[i]);
+                    deleteBook(bookIdList[i]);
                 }
                 deleteBookComplete(null);
             }
@@ -325,13 +325,13 @@ namespace LANRETO
         //移动到其他分类
         private void btn_move_Click(object sender, EventArgs e)
         {
-            List<string> senderList = getCheckedBookIds();
-            if (senderList.Count == 0)
+            List<string> bookIdList = getCheckedBookIds();
+            if (bookIdList.Count == 0)
             {
                 MessageBox.Show("当前未选择数据,请选择数据后重试");
                 return;
             }
-            FormBookEdit frm = new FormBookEdit(this, curCid, string.Join(",", senderList));
+            FormBookEdit frm = new FormBookEdit(this, curCid, string.Join(",", bookIdList));
             frm.ShowDialog();
             setEditMode(false);
         }

@@ -12,7 +12,7 @@ namespace LANRETO
     public partial class FormDownloadCenter : BaseDSkinForm
     {
         //下载线程状态改变委托
-        public delegate void setDownloadCenterProcessDelagate(object bookid, object text, object state);
+        public delegate void setDownloadCenterProcessDelegate(object bookid, object text, object state);
 
         //空数据提示层
         private emptyLayer emptyLayer = new emptyLayer();
@@ -106,7 +106,7 @@ namespace LANRETO
             }
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new setDownloadCenterProcessDelagate(setDownloadCenterProcessMethod), bookid, text, state);
+                this.BeginInvoke(new setDownloadCenterProcessDelegate(setDownloadCenterProcessMethod), bookid, text, state);
             }
             else
             {
