@@ -194,7 +194,7 @@ namespace LANRETO.Tests
                 click(reader, "btn_prev");
                 Assert.Equal("第二章 照明系统", text(reader, "lbl_navi"));
                 Assert.Equal("100502_3", get<string>(reader, "curImgId"));
-                click(reader, "buttonX1");
+                click(reader, "btn_print_all");
             }
             finally
             {

@@ -77,7 +77,7 @@ namespace LANRETO
         {
             try
             {
-                XmlDocument xdInfoMation = new System.Xml.XmlDocument();
+                XmlDocument xdInformation = new System.Xml.XmlDocument();
                 string fileName = "";
                 if (string.IsNullOrEmpty(Global.configModel.file_path))
                 {
@@ -91,14 +91,14 @@ namespace LANRETO
                 // the configured path, so both must refer to the same folder layout.
                 if (Utils.ExistBookFile(bookId))
                 {
-                    xdInfoMation.Load(fileName);
-                    this.xmlTree = xdInfoMation;
-                    XmlNodeList nodes = xdInfoMation.SelectSingleNode("root").SelectNodes("node");//获取第一级子节点
+                    xdInformation.Load(fileName);
+                    this.xmlTree = xdInformation;
+                    XmlNodeList nodes = xdInformation.SelectSingleNode("root").SelectNodes("node");//获取第一级子节点
                     for (int i = 0; i < nodes.Count; i++)
                     {
                         Node item = new Node();
                         item.DataKey = nodes[i].Attributes["id"].Value;
-                        item.Text = nodes[i].Attributes["text"].Value.ToString();
+                        item.Text = nodes[i].Attributes["text"].Value;
                         this.cata_tree.Nodes.Add(item);
                         GetChildNode(item, nodes[i]);
                     }
@@ -169,7 +169,7 @@ namespace LANRETO
             {
                 Node item = new Node();
                 item.DataKey = xnlChild[i].Attributes["id"].Value;
-                item.Text = xnlChild[i].Attributes["text"].Value.ToString();
+                item.Text = xnlChild[i].Attributes["text"].Value;
                 node.Nodes.Add(item);
                 GetChildNode(item, xnlChild[i]);
             }
@@ -190,13 +190,11 @@ namespace LANRETO
             {
                 if (string.IsNullOrEmpty(Global.configModel.file_path))
                 {
-                    string _filePath = Global.applicationPath + "/BookFile/book_" + bookId + "/breif_" + paramImgId + ".mci";
-                    filePath = _filePath;
+                    filePath = Global.applicationPath + "/BookFile/book_" + bookId + "/breif_" + paramImgId + ".mci";
                 }
                 else
                 {
-                    string _filePath = Global.configModel.file_path + "/BookFile/book_" + bookId + "/breif_" + paramImgId + ".mci";
-                    filePath = _filePath;
+                    filePath = Global.configModel.file_path + "/BookFile/book_" + bookId + "/breif_" + paramImgId + ".mci";
                 }
                 using Image imgPlayer = Image.FromFile(filePath);
 
@@ -222,7 +220,7 @@ namespace LANRETO
             }
             catch (Exception)
             {
-                MessageBox.Show("章节文件缺失,请删除该书籍重新下载"); ;
+                MessageBox.Show("章节文件缺失,请删除该书籍重新下载");
             }
             return initContent;
         }
@@ -519,9 +517,8 @@ namespace LANRETO
         private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
         {
             //得到打印的纸张信息
-            System.Drawing.Printing.PaperSize ps = new System.Drawing.Printing.PaperSize();
             //打印的时候选择指定的纸张
-            ps = this.printDocument1.DefaultPageSettings.PaperSize;
+            System.Drawing.Printing.PaperSize ps = this.printDocument1.DefaultPageSettings.PaperSize;
             string filePath = "";
             if (string.IsNullOrEmpty(Global.configModel.file_path))
             {
@@ -540,7 +537,7 @@ namespace LANRETO
                 if (imgPlayer.Width > ps.Width - 24)
                 {
                     imgWidth = ps.Width - 24;
-                    imgHeight = Convert.ToInt32(imgPlayer.Height * (decimal.Parse((ps.Width - 24).ToString()) / decimal.Parse(imgPlayer.Width.ToString())));
+                    imgHeight = Convert.ToInt32(imgPlayer.Height * ((decimal)(ps.Width - 24) / imgPlayer.Width));
                 }
                 else
                 {
@@ -553,7 +550,7 @@ namespace LANRETO
                 if (imgPlayer.Height > ps.Height - 24)
                 {
                     imgHeight = ps.Height - 24;
-                    imgWidth = Convert.ToInt32(imgPlayer.Width * (decimal.Parse((ps.Height - 24).ToString()) / decimal.Parse(imgPlayer.Height.ToString())));
+                    imgWidth = Convert.ToInt32(imgPlayer.Width * ((decimal)(ps.Height - 24) / imgPlayer.Height));
                 }
                 else
                 {
@@ -636,14 +633,14 @@ namespace LANRETO
         /// number of pages after the start page. It stops when getNextImgModel returns an empty
         /// nodeId.
         /// </summary>
-        private string getALlChapter(TuJiModel paramModel)
+        private string getAllChapter(TuJiModel paramModel)
         {
             StringBuilder sb = new StringBuilder();
             TuJiModel tj = getNextImgModel(paramModel.nodeId, paramModel.imgId);
             if (tj.nodeId.Length > 0)
             {
                 sb.Append(initContent(tj.imgId));
-                sb.Append(getALlChapter(tj));
+                sb.Append(getAllChapter(tj));
             }
             return sb.ToString();
         }
@@ -665,7 +662,7 @@ namespace LANRETO
             XmlNodeList xnlSelected = xnSelected.SelectNodes("imgnode");
             tj.imgId = xnlSelected.Count > 0 ? xnlSelected[0].Attributes["name"].Value : "";
             if (tj.imgId.Length > 0) sb.Append(initContent(tj.imgId));
-            sb.Append(getALlChapter(tj));
+            sb.Append(getAllChapter(tj));
             printbrowser.DocumentText = sb.ToString();
         }
 
@@ -699,7 +696,7 @@ namespace LANRETO
         private DevComponents.DotNetBar.ButtonX btn_next;
         private System.Windows.Forms.WebBrowser browser_content;
         private System.Drawing.Printing.PrintDocument printDocument1;
-        private DevComponents.DotNetBar.ButtonX buttonX1;
+        private DevComponents.DotNetBar.ButtonX btn_print_all;
 
         /// <summary>
         /// 清理所有正在使用的资源
@@ -731,7 +728,7 @@ namespace LANRETO
             this.nodeConnector1 = new DevComponents.AdvTree.NodeConnector();
             this.elementStyle1 = new DevComponents.DotNetBar.ElementStyle();
             this.printDocument1 = new System.Drawing.Printing.PrintDocument();
-            this.buttonX1 = new DevComponents.DotNetBar.ButtonX();
+            this.btn_print_all = new DevComponents.DotNetBar.ButtonX();
             this.panelEx1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.cata_tree)).BeginInit();
             this.SuspendLayout();
@@ -774,7 +771,7 @@ namespace LANRETO
             this.panelEx1.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.VisualStudio2008;
             this.panelEx1.Controls.Add(this.btn_bookmark);
             this.panelEx1.Controls.Add(this.btn_print);
-            this.panelEx1.Controls.Add(this.buttonX1);
+            this.panelEx1.Controls.Add(this.btn_print_all);
             this.panelEx1.Controls.Add(this.lbl_navi);
             this.panelEx1.DisabledBackColor = System.Drawing.Color.Empty;
             this.panelEx1.Dock = System.Windows.Forms.DockStyle.Top;
@@ -894,16 +891,16 @@ namespace LANRETO
             // 
             // btn_print_all
             // 
-            this.buttonX1.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.buttonX1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonX1.ColorTable = DevComponents.DotNetBar.eButtonColor.Flat;
-            this.buttonX1.Location = new System.Drawing.Point(729, 4);
-            this.buttonX1.Name = "btn_print_all";
-            this.buttonX1.Size = new System.Drawing.Size(75, 23);
-            this.buttonX1.Style = DevComponents.DotNetBar.eDotNetBarStyle.VisualStudio2008;
-            this.buttonX1.TabIndex = 1;
-            this.buttonX1.Text = "全书打印";
-            this.buttonX1.Click += new System.EventHandler(this.btn_print_all_Click);
+            this.btn_print_all.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.btn_print_all.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btn_print_all.ColorTable = DevComponents.DotNetBar.eButtonColor.Flat;
+            this.btn_print_all.Location = new System.Drawing.Point(729, 4);
+            this.btn_print_all.Name = "btn_print_all";
+            this.btn_print_all.Size = new System.Drawing.Size(75, 23);
+            this.btn_print_all.Style = DevComponents.DotNetBar.eDotNetBarStyle.VisualStudio2008;
+            this.btn_print_all.TabIndex = 1;
+            this.btn_print_all.Text = "全书打印";
+            this.btn_print_all.Click += new System.EventHandler(this.btn_print_all_Click);
             // 
             // FormReadImg
             // 

@@ -52,10 +52,10 @@ namespace LANRETO
             {
                 if (Utils.ExistBookFile(bookId))
                 {
-                    XmlDocument xdInfoMation = new XmlDocument();
-                    xdInfoMation.Load(Utils.getBookDir(bookId) + "/book.mct");
-                    this.xmlTree = xdInfoMation;
-                    XmlNodeList nodes = xdInfoMation.SelectSingleNode("root").SelectNodes("node");//获取第一级子节点
+                    XmlDocument xdInformation = new XmlDocument();
+                    xdInformation.Load(Utils.getBookDir(bookId) + "/book.mct");
+                    this.xmlTree = xdInformation;
+                    XmlNodeList nodes = xdInformation.SelectSingleNode("root").SelectNodes("node");//获取第一级子节点
                     for (int i = 0; i < nodes.Count; i++)
                     {
                         Node item = new Node();
