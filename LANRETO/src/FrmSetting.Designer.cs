@@ -411,7 +411,7 @@ namespace LANRETO
             this.ShowShadow = true;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "系统设置";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FrmLoginSetting_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FrmSetting_FormClosed);
             this.Shown += new System.EventHandler(this.FrmSetting_Shown);
             this.Controls.SetChildIndex(this.opalayer, 0);
             this.Controls.SetChildIndex(this.dSkinButton1, 0);

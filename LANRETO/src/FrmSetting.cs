@@ -42,7 +42,7 @@ namespace LANRETO
             item.BackColor = skinComboBox1.BaseColor;
 
             item.MouseEnter += DuiLabelMouseEnter;
-            item.MouseLeave += DuiLabelMouseLeaver;
+            item.MouseLeave += DuiLabelMouseLeave;
 
             item.Size = new System.Drawing.Size(skinComboBox1.Width - 3, skinComboBox1.Height - 2);
             skinComboBox1.Items.Add(item);
@@ -53,7 +53,7 @@ namespace LANRETO
             ((DuiLabel)sender).BackColor = System.Drawing.Color.DarkCyan;
         }
         // DuiLabel的鼠标Leave事件
-        private void DuiLabelMouseLeaver(Object sender, EventArgs e)
+        private void DuiLabelMouseLeave(Object sender, EventArgs e)
         {
             ((DuiLabel)sender).BackColor = skinComboBox1.BaseColor;
         }
@@ -64,7 +64,7 @@ namespace LANRETO
 
         }
 
-        private void FrmLoginSetting_FormClosed(object sender, FormClosedEventArgs e)
+        private void FrmSetting_FormClosed(object sender, FormClosedEventArgs e)
         {
 
         }
@@ -201,10 +201,10 @@ namespace LANRETO
                 paramObject.retStr = retstr;
                 paramObject.isSuccess = true;
             }
-            catch (Exception efwe)
+            catch (Exception ex)
             {
-                Utils.writeLog("frmsetting_err", efwe.ToString());
-                paramObject.errStr = efwe.Message;
+                Utils.writeLog("frmsetting_err", ex.ToString());
+                paramObject.errStr = ex.Message;
             }
             return (paramObject);
         }
@@ -244,9 +244,9 @@ namespace LANRETO
                     this.dSkinTextBox6.Text = dialog.SelectedPath.ToLower();
                 }
             }
-            catch (Exception ewr)
+            catch (Exception ex)
             {
-                MessageBox.Show("选择存储目录失败,"+ewr.Message);
+                MessageBox.Show("选择存储目录失败,"+ex.Message);
             }
         }
         /// <summary>
@@ -335,9 +335,9 @@ namespace LANRETO
                         dirInfo.Delete(true);
                     }
                 }
-                catch (Exception ewr)
+                catch (Exception ex)
                 {
-                    MessageBox.Show("原存储目录出现异常," + ewr.Message);
+                    MessageBox.Show("原存储目录出现异常," + ex.Message);
                 }
                 // Reached whether or not the move threw, because the catch above only shows a
                 // message. After a failed copy tpath is the old folder again.

@@ -89,8 +89,8 @@ namespace LANRETO.Custom
             // Measured width plus 16 of padding, with a fixed height of 24. A text 150.4 wide
             // gives 166.
             label.Size=new System.Drawing.Size((int)siz.Width+16,24);
-            var imgLofPoint = new Point((Width- pictureBox_Loading.Width-panelBg.Location.X) / 2, this.Location.Y +(this.Height - pictureBox_Loading.Height) / 2);
-            pictureBox_Loading.Location = imgLofPoint;
+            var imgLocPoint = new Point((Width- pictureBox_Loading.Width-panelBg.Location.X) / 2, this.Location.Y +(this.Height - pictureBox_Loading.Height) / 2);
+            pictureBox_Loading.Location = imgLocPoint;
             pictureBox_Loading.Anchor = AnchorStyles.None;
 
             // The label sits 6 below the icon, and the button sits 12 below the label.
