@@ -79,7 +79,6 @@ namespace LANRETO.Custom
             this.RowHeadersVisible = false;//去除行头
             // None removes both scroll bars, not just the horizontal one.
             this.ScrollBars = ScrollBars.None;//去除水平滚动条
-            this.SelectionMode = DataGridViewSelectionMode.FullRowSelect;//全行选取
             this.DefaultCellStyle.SelectionBackColor = this.DefaultCellStyle.SelectionForeColor;//无背景色
             this.AllowUserToResizeRows = false; //不可调整行高
             this.AllowUserToResizeColumns = true; //可调整列宽
@@ -308,7 +307,7 @@ namespace LANRETO.Custom
                 // A null template is accepted. Any other cell type is rejected.
                 if (value != null && cellTemplate == null)
                 {
-                    throw new InvalidCastException("Value provided for CellTemplate must be of type TEditNumDataGridViewCell or derive from it.");
+                    throw new InvalidCastException("Value provided for CellTemplate must be of type TextAndImageCell or derive from it.");
                 }
                 base.CellTemplate = value;
             }

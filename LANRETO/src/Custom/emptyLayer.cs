@@ -129,10 +129,10 @@ namespace LANRETO.Custom
             switch (SourceType)
             {
                 case (int)COMMON.CHECK_NET_FROM.BOOKSHELF:
-                    ((FormBookShelf)(frmSource as FormBookShelf)).loadListDataAsync();
+                    (frmSource as FormBookShelf).loadListDataAsync();
                     break;
                 case (int)COMMON.CHECK_NET_FROM.DOWNLOAD_CENTER:
-                    ((FormDownloadCenter)(frmSource as FormDownloadCenter)).loadData();
+                    (frmSource as FormDownloadCenter).loadData();
                     break;
                 default: break;
             }
