@@ -51,9 +51,9 @@ namespace LANRETO
             {
                 ParamObjectIn paramObjectIn = (ParamObjectIn)paramO;
                 Global.configModel.logname = paramObjectIn.p1;
-                string text = "&act=checklogin&logpwd=" + paramObjectIn.p2;
-                text = Utils.setParamData(text);
-                paramObjectOut.retStr = ServiceDataCore.getWebResponseDataStr(text, -1);
+                string paramStr = "&act=checklogin&logpwd=" + paramObjectIn.p2;
+                paramStr = Utils.setParamData(paramStr);
+                paramObjectOut.retStr = ServiceDataCore.getWebResponseDataStr(paramStr, -1);
                 StringReader stringReader = new StringReader(paramObjectOut.retStr);
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(stringReader);
@@ -112,17 +112,17 @@ namespace LANRETO
 
         private void dSkinButton3_Click(object sender, EventArgs e)
         {
-            string text = this.TxtUsername.Text;
-            string text2 = this.TxtPwd.Text;
-            if (text.Length == 0 || text2.Length == 0)
+            string username = this.TxtUsername.Text;
+            string password = this.TxtPwd.Text;
+            if (username.Length == 0 || password.Length == 0)
             {
                 System.Windows.Forms.MessageBox.Show("用户名或密码不能为空", "操作提示");
                 return;
             }
             this.ShowLoading(false);
             ParamObjectIn paramObjectIn = new ParamObjectIn();
-            paramObjectIn.p1 = text;
-            paramObjectIn.p2 = Utils.MD5(text2);
+            paramObjectIn.p1 = username;
+            paramObjectIn.p2 = Utils.MD5(password);
             TaskTools taskTools = new TaskTools();
             taskTools.Run(this, paramObjectIn, new Func<object, object>(this.asyncMethod_login), new Action<object>(this.asyncMethodCallback_login));
         }
