@@ -65,7 +65,7 @@ namespace LANRETO
             DSkinTreeViewNode root = new DSkinTreeViewNode();
             root.CheckBoxCheckedNormal = null;
             root.CheckState = CheckState.Checked;
-            root.Font = new Font("宋体", (float)9, FontStyle.Regular, GraphicsUnit.Point, (byte)134);
+            root.Font = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)134);
             root.Text = "最近更新";
             root.ShowCheckBox = false;
             root.ShowIcon=true;
@@ -185,8 +185,8 @@ namespace LANRETO
                 XmlElement element = (XmlElement)nodeList[i];
 
                 DSkinTreeViewNode node = new DSkinTreeViewNode();
-                node.Text = element.Attributes["text"].Value.ToString();
-                node.Tag = element.Attributes["id"].Value.ToString();
+                node.Text = element.Attributes["text"].Value;
+                node.Tag = element.Attributes["id"].Value;
                 node.ShowIcon = false;
 
                 // Only these main category ids get an icon; all other ids keep ShowIcon false.
@@ -228,7 +228,7 @@ namespace LANRETO
 
                 node.CheckBoxCheckedNormal = null;
                 node.CheckState = CheckState.Checked;
-                node.Font = new Font("宋体", (float)9, FontStyle.Regular, GraphicsUnit.Point, (byte)134);
+                node.Font = new Font("宋体", 9F, FontStyle.Regular, GraphicsUnit.Point, (byte)134);
                 node.ShowCheckBox = false;
                 treeNodes.Add(node);
 
