@@ -69,9 +69,9 @@ namespace LANRETO
             try
             {
                 ParamObjectIn paramObjectIn = (ParamObjectIn)paramO;
-                string text = "&act=register&regname=" + Uri.EscapeDataString(paramObjectIn.p1) + "&regpwd=" + paramObjectIn.p2;
-                text = Utils.setParamData(text);
-                paramObjectOut.retStr = ServiceDataCore.getWebResponseDataStr(text, -1);
+                string paramStr = "&act=register&regname=" + Uri.EscapeDataString(paramObjectIn.p1) + "&regpwd=" + paramObjectIn.p2;
+                paramStr = Utils.setParamData(paramStr);
+                paramObjectOut.retStr = ServiceDataCore.getWebResponseDataStr(paramStr, -1);
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(new StringReader(paramObjectOut.retStr));
                 paramObjectOut.retXmlDoc = xmlDocument;
