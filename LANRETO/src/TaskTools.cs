@@ -83,11 +83,11 @@ namespace LANRETO
             {
                 this.Running = true;
                 // args travels as the task's state object and reaches asyncFunc unchanged.
-                Task<T> task = new Task<T>(lambdaObj =>
+                Task<T> task = new Task<T>(state =>
                 {
                     try
                     {
-                        return asyncFunc(lambdaObj);
+                        return asyncFunc(state);
                     }
                     catch (Exception ex)
                     {
@@ -148,7 +148,7 @@ namespace LANRETO
 
         private void TaskContinue<T>(Control control, Task<T> task, Action<T> callback)
         {
-            task.ContinueWith(lambdaAction =>
+            task.ContinueWith(finishedTask =>
             {
                 if (ChangeRunningStateBeforeCallback)
                 {
@@ -162,11 +162,11 @@ namespace LANRETO
                         {
                             // The task body catches every exception, so Result here yields a value
                             // rather than throwing.
-                            Invoke(control, lambdaAction.Result, callback);
+                            Invoke(control, finishedTask.Result, callback);
                         }
                         else
                         {
-                            callback(lambdaAction.Result);
+                            callback(finishedTask.Result);
                         }
                     }
                 }
